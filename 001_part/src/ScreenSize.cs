@@ -1,0 +1,19 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ScreenSize : MonoBehaviour
+{
+	public virtual void Update()
+	{
+		GUIText guiText;
+		guiText = this.guiText;
+		// Shows the current screen width in pixels.
+		guiText.text = string.Empty + Screen.width;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no effect; Start is empty.
+/// </summary>
+public class StartSceneDeleteAd : MonoBehaviour 
+{
+    public virtual void  Start ()
+    {
+    }
+    
+    public virtual void Main () {}
+}

@@ -1,0 +1,55 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class TestGUI : MonoBehaviour
+{
+	public GUISkin customSkin;
+
+	public Texture2D PoopGUI;
+
+	public Texture2D PoopGUI_Down;
+
+	public Texture2D PoopGUI_Up;
+
+	public Rect PoopRect;
+
+	public virtual void Start()
+	{
+		float width;
+		float height;
+		// The size scales with the screen, e.g. a 1000×750 screen gives about 180×240.
+		width = Screen.width / 6.660000f * 1.200000f;
+		height = Screen.height / 3.750000f * 1.200000f;
+		// The origin sits at 5/6 of the width and 2/3 of the height.
+		PoopRect = new Rect(Screen.width / 1.200000f, Screen.height / 1.500000f, width, height);
+	}
+
+	public virtual void Update()
+	{
+		print(PoopRect);
+		// GetTouch(0) is only reached when the mouse position lies inside the rect.
+		if (PoopRect.Contains(Input.mousePosition))
+		{
+			if (Input.GetTouch(0).phase == TouchPhase.Began)
+			{
+				PoopGUI = PoopGUI_Down;
+			}
+		}
+		// GetTouch(0) is called with no touchCount check.
+		if (Input.GetTouch(0).phase == TouchPhase.Ended)
+		{
+			PoopGUI = PoopGUI_Up;
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.DrawTexture(PoopRect, PoopGUI, ScaleMode.ScaleToFit, true, 1f);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+
+public class Timer3d : MonoBehaviour {
+	/// <summary>
+	/// Static flag readable by other scripts; reset each scene load in Start.
+	/// </summary>
+	public static int GameOver = 0;
+	public int TimerTime;
+	public int MaxTime;
+	public float fireRate = 1.0f;
+	private float nextFire;
+	public Transform NukePoopBTN;
+	public Transform RapidPoopBTN;
+	public Transform JoyStick;
+	public Transform ScoreBack;
+	public Transform PoopBTN;
+	public Transform PauseBTN;
+	public GameObject ElecArrow;
+	public Transform GameOverGuide;
+	
+	public void Start () {
+		GameOver = 0;
+	}
+
+	public void Update () {
+		// Ticks once per fireRate; stops after reaching -1, which the clamp below turns into game
+		// over.
+		if (Time.time > nextFire && TimerTime > -1) {
+        	nextFire = Time.time + fireRate;
+        	TimerTime--;
+        	// Sound plays each tick under 30 seconds until GameOver is set.
+        	if (TimerTime < 30 && GameOver == 0) {
+        		audio.Play();
+        	} else if(TimerTime == 0){
+        				audio.Stop ();
+        				}
+    	}
+    	// Three-digit times shift the text right by 0.013 to stay fitted.
+    	if (TimerTime > 99) {
+			float vx2 = .013f;
+			Vector3 Temp2 = transform.localPosition;
+			Temp2.x = vx2;
+			transform.localPosition = Temp2;
+		} else {
+    		float vx = 0;
+			Vector3 Temp = transform.localPosition;
+			Temp.x = vx;
+			transform.localPosition = Temp;
+		}
+		if (TimerTime > MaxTime) {
+			TimerTime = MaxTime;
+		}
+		// Reaching below zero shows the value as 0 and starts game over.
+		if (TimerTime < 0) {
+			TimerTime = 0;
+			GameOver = 1;
+			// Same once-only guard on the guide's z as in POMControl.
+			if (GameOverGuide.transform.localPosition.z < 0) {
+				AdMobAndroid.refreshAd();
+				float densityScale = AdMobAndroid.getScreenDensity();
+	        	// Banner sits at the screen bottom; 50 density-independent units are scaled to
+	        	// pixels, e.g. density 2 on a 1280-high screen puts it at y 1180.
+	        	AdMobAndroid.createBanner( AdMobAndroidAd.BANNER, 0, (Screen.height - 50 * densityScale ));
+				AdMobAndroid.hideBanner( false );
+				GameOverGuide.animation.Play ("GameOver");
+				// Saves the high score when time runs out; the gauge path in POMControl does not
+				// save.
+				SaveGameMaster.instance.Save("BirdPoopSave", 0, "BirdPoopHighScore");
+				GameOverHide.ap = 1;
+				float JoyX = -3;
+					Vector3 JoyPos = JoyStick.transform.position;
+					JoyPos.z = JoyX;
+					JoyStick.transform.position = JoyPos;
+					float PoopX = -3;
+					Vector3 PoopPos = PoopBTN.transform.position;
+					PoopPos.z = PoopX;
+					PoopBTN.transform.position = PoopPos;
+					float PauseX = -3;
+					Vector3 PausePos = PauseBTN.transform.position;
+					PausePos.z = PauseX;
+					PauseBTN.transform.position = PausePos;
+					float ScoreX = -3;
+					Vector3 ScorePos = ScoreBack.transform.position;
+					ScorePos.z = ScoreX;
+					ScoreBack.transform.position = ScorePos;
+					float NukeX = -3;
+					Vector3 NukePos = NukePoopBTN.transform.position;
+					NukePos.z = NukeX;
+					NukePoopBTN.transform.position = NukePos;
+					float RapidX = -3;
+					Vector3 RapidPos = RapidPoopBTN.transform.position;
+					RapidPos.z = RapidX;
+					RapidPoopBTN.transform.position = RapidPos;
+				if (GameObject.Find("Elec_Arrow")){
+						ElecArrow = GameObject.Find("Elec_Arrow");
+						ElecArrow.active = false;
+					}
+			}
+		}
+		// Parent tint shows TimerSub in red, TimerPlus in green, and resets to grey when idle.
+		if (transform.parent.animation.IsPlaying ("TimerSub")) {
+			transform.parent.renderer.material.color = Color.red;
+		}
+		if (transform.parent.animation.IsPlaying ("TimerPlus")) {
+			transform.parent.renderer.material.color = Color.green;
+		}
+		if (!transform.parent.animation.isPlaying) {
+				transform.parent.renderer.material.color = new Color (.5f,.5f,.5f,.5f);
+			}
+		GetComponent<TextMesh>().text = "" + TimerTime;
+		renderer.material.color = Color.red;
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class TokenCounter : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so the value is shared by all instances.
+	/// </summary>
+	public static int TokenCount = 15;
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class am : MonoBehaviour
+{
+	public UnityEngine.Transform whole;
+
+	public virtual void OnMouseDown()
+	{
+		// Plays "flip2" when the collider on this object is clicked or tapped.
+		whole.animation.Play("flip2");
+		print("Played 01");
+	}
+
+	public virtual void Main()
+	{
+	}
+}
