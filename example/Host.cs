@@ -14,6 +14,8 @@ public static class Host {
 	/// <summary>Starts afresh in that scene, with the random numbers seeded.</summary>
 	public static void Start(string scene) {
 		Engine.Reset();
+		Screen.width = 960;
+		Screen.height = 640;
 		UnityEngine.Random.InitState(1);
 		Scenes.Register();
 		Engine.Load(scene);
@@ -37,7 +39,7 @@ public static class Host {
 		return all.FirstOrDefault(go => go.activeInHierarchy) ?? all.FirstOrDefault();
 	}
 
-	/// <summary>Where the object is on screen, through the first camera whose ray there meets it.</summary>
+	/// <summary>Where the object is on screen, through the first camera that shows it there unhidden.</summary>
 	public static Vector2 ScreenPoint(string name) {
 		GameObject target = Find(name);
 		if (target == null) throw new ArgumentException("No object named " + name);
@@ -46,6 +48,7 @@ public static class Host {
 		foreach (Camera cam in cameras) {
 			Vector3 p = cam.WorldToScreenPoint(at);
 			RaycastHit hit;
+			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) continue;
 			if (Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.transform == target.transform) return p;
 		}
 		return cameras.Count > 0 ? (Vector2)cameras[0].WorldToScreenPoint(at) : new Vector2();

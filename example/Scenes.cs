@@ -133,7 +133,7 @@ public static class Scenes {
 		e.RunRangeMax = 6;
 		e.RunRangeLow = -6;
 		e.WireHeight = 1.353348f;
-		e.TelDist = 1;
+		e.TelDist = 0.5f;
 		e.POM_Points = 10;
 		man.AddComponent<BoxMove>().SpecialKill = 1;
 		return root;
@@ -218,7 +218,8 @@ public static class Scenes {
 		kill.PoopSpray = spray.transform;
 		kill.OrbNumberMax = 4;
 
-		GameObject poopBtn = Button("PoopBTN", 104, -2);
+		GameObject joy = Obj("JoyStick", 97, -2, 0);
+		GameObject poopBtn = Button("PoopBTN", 103.7f, -2);
 		var drop = poopBtn.AddComponent<poop>();
 		drop.cm = dropping.transform;
 		drop.spawn = spawn.transform;
@@ -233,19 +234,18 @@ public static class Scenes {
 
 		GameObject ground = Obj("Ground", -1, -0.5f, 0);
 		ground.tag = "ground";
-		Box(ground, 20, 1, 30);
+		Box(ground, 20, 1, 70);
 		Obj("SideWalk_BlockL1", -3.2f, 0, 0);
 		Obj("SideWalk_BlockL2", -1.8f, 0, 0);
 		Obj("StreetDiv", -1, 0, 0);
 		Obj("SideWalk_BlockR1", -0.2f, 0, 0);
 		Obj("SideWalk_BlockR2", 1.2f, 0, 0);
-		foreach (float z in new[] { -12f, 12f }) {
+		foreach (float z in new[] { -30f, 30f }) {
 			GameObject wall = Obj(z < 0 ? "KillWallBack" : "KillWallFront", -1, 1, z);
 			wall.tag = "killplayer";
 			Box(wall, 20, 4, 1);
 		}
 
-		GameObject joy = Obj("JoyStick", 97, -2, 0);
 		GameObject dead = Obj("DeadZone", 0, 0, 0, joy);
 		Box(dead, 0.2f, 0.6f, 0.1f);
 		var zones = new Transform[8];
@@ -315,8 +315,8 @@ public static class Scenes {
 		girlSpawn.transform.rotation = Quaternion.Euler(0, 180, 0);
 		girlSpawn.AddComponent<GirlSpawner>().girlPurp = girl.transform;
 
-		Obj("TelePole1", 1.5f, 0, 2);
-		Obj("TelePole2", -3.5f, 0, 2);
+		Obj("TelePole1", 1.5f, 0, 0.2f);
+		Obj("TelePole2", -3.5f, 0, 0.2f);
 		GameObject guide = Obj("ShockGuide", -1, -1, 0);
 		Box(guide, 10, 0.3f, 1, true);
 		Rend(guide);
@@ -326,15 +326,15 @@ public static class Scenes {
 		GameObject arrowL = Obj("Elec_ArrowL", 96, 1.5f, 0);
 		Rend(arrowL);
 		Clips(arrowL, "Elec_Arrow_Left", 1);
-		GameObject arrowR = Obj("Elec_ArrowR", 104, 1.5f, 0);
+		GameObject arrowR = Obj("Elec_ArrowR", 103.7f, 1.5f, 0);
 		Rend(arrowR);
 		Clips(arrowR, "Elec_Arrow_Right", 1);
-		Electrician(0.5f, -10, card, false);
-		Slinger(-2.5f, 11, card, missile, false);
+		Electrician(0.5f, -14, card, false);
+		Slinger(-2.5f, 29, card, missile, false);
 		Obj("SlingShotRange1", -1, 0, -4);
 		Obj("SlingShotRange2", -1, 0, 4);
 
-		GameObject pauseBtn = Button("PauseBTN", 104.3f, 2.3f);
+		GameObject pauseBtn = Button("PauseBTN", 103.7f, 2.3f);
 		GameObject guideRoot = Obj("GameOverGuide", 100, 0.3f, -3);
 		Rend(guideRoot, "GameOverBack");
 		Clips(guideRoot, "GameOver", 1);
@@ -371,7 +371,7 @@ public static class Scenes {
 		timer.RapidPoopBTN = rapid.transform;
 		timer.GameOverGuide = guideRoot.transform;
 
-		GameObject pom = Obj("POM", 104.3f, 0.5f, 0);
+		GameObject pom = Obj("POM", 103.7f, 0.5f, 0);
 		pom.AddComponent<POM_script>();
 		GameObject liquid = Obj("POMLiquid", 0, 0, 0, pom);
 		var meter = pom.AddComponent<POMControl>();
@@ -440,8 +440,8 @@ public static class Scenes {
 		passed.TimeSpeed = clock.transform;
 		passed.Special_Person1 = electricianPrefab.transform;
 		passed.Special_Person2 = slingerPrefab.transform;
-		passed.SpecialSpawn1 = Obj("SpecialSpawn1", 0.5f, 0, -10).transform;
-		GameObject spawn2 = Obj("SpecialSpawn2", -2.5f, 0, 11);
+		passed.SpecialSpawn1 = Obj("SpecialSpawn1", 0.5f, 0, -14).transform;
+		GameObject spawn2 = Obj("SpecialSpawn2", -2.5f, 0, 29);
 		spawn2.transform.rotation = Quaternion.Euler(0, 180, 0);
 		passed.SpecialSpawn2 = spawn2.transform;
 		Obj("Score", 0, 0, 0).AddComponent<Score>();

@@ -13,7 +13,7 @@ namespace UnityEngine {
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Component> awakeQueue = new List<Component>();
 		static readonly List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 		static string pendingLevel;
 		static bool building;
 		internal static int frame;
@@ -114,7 +114,7 @@ namespace UnityEngine {
 		/// gives an IEnumerator runs as a coroutine. An exception is logged and the frame goes on.</summary>
 		internal static void Send(Component target, string message, object argument = null) {
 			Type type = target.GetType();
-			string key = type.FullName + "." + message;
+			var key = Tuple.Create(type, message);
 			MethodInfo method;
 			if (!methods.TryGetValue(key, out method)) {
 				for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType) {

@@ -148,12 +148,14 @@ namespace UnityEngine {
 				if (body && go.activeInHierarchy) body.Integrate(Time.deltaTime);
 			}
 			List<Collider> all = Colliders();
+			Bounds[] box = all.Select(c => c.bounds).ToArray();
+			Transform[] root = all.Select(c => c.transform.root).ToArray();
+			bool[] moving = all.Select(c => c.Moving).ToArray();
 			var now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++) {
 				for (int j = i + 1; j < all.Count; j++) {
-					Collider a = all[i], b = all[j];
-					if (a.transform.root == b.transform.root || !(a.Moving || b.Moving)) continue;
-					if (Overlap(a.bounds, b.bounds)) now.Add(Tuple.Create(a, b));
+					if (ReferenceEquals(root[i], root[j]) || !(moving[i] || moving[j])) continue;
+					if (Overlap(box[i], box[j])) now.Add(Tuple.Create(all[i], all[j]));
 				}
 			}
 			foreach (var pair in now) Tell(pair, touching.Contains(pair) ? "Stay" : "Enter");
