@@ -17,6 +17,7 @@ public static class Host {
 		Screen.width = 960;
 		Screen.height = 640;
 		UnityEngine.Random.InitState(1);
+		SaveGameMaster.instance = null;
 		Scenes.Register();
 		Engine.Load(scene);
 		logShown = 0;

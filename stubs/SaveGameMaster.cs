@@ -25,7 +25,9 @@ public class SaveGameMaster : MonoBehaviour {
 		public DateTime time;
 	}
 
+	/// <summary>The plug-in lives on through scene loads: a new scene's copy keeps the auto-save setting.</summary>
 	void Awake() {
+		if (instance != null) autoSaveOnExit = instance.autoSaveOnExit;
 		instance = this;
 	}
 

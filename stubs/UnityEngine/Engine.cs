@@ -149,23 +149,29 @@ namespace UnityEngine {
 			co.startFrame = frame;
 		}
 
-		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale), then clears that frame's input.</summary>
-		public static void Step(float dt) {
-			frame++;
-			Application.isPlaying = true;
-			Time.Advance(dt);
+		/// <summary>Start goes to each behaviour before its first update.</summary>
+		static void StartNew() {
 			foreach (MonoBehaviour b in Behaviours()) {
 				if (!b.started && !b.destroyed) {
 					b.started = true;
 					Send(b, "Start");
 				}
 			}
+		}
+
+		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale), then clears that frame's input.</summary>
+		public static void Step(float dt) {
+			frame++;
+			Application.isPlaying = true;
+			Time.Advance(dt);
+			StartNew();
 			SendAll("FixedUpdate");
 			Physics.Simulate();
 			if (mouseDown && Camera.main) {
 				RaycastHit hit;
 				if (Physics.Raycast(Camera.main.ScreenPointToRay(mousePosition), out hit)) SendTo(hit.transform.gameObject, "OnMouseDown", null);
 			}
+			StartNew();
 			SendAll("Update");
 			foreach (Coroutine co in coroutines.ToList()) {
 				if (!coroutines.Contains(co)) continue;
