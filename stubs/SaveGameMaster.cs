@@ -27,7 +27,7 @@ public class SaveGameMaster : MonoBehaviour {
 
 	/// <summary>The plug-in lives on through scene loads: a new scene's copy keeps the auto-save setting.</summary>
 	void Awake() {
-		if (instance != null) autoSaveOnExit = instance.autoSaveOnExit;
+		if (!ReferenceEquals(instance, null)) autoSaveOnExit = instance.autoSaveOnExit;
 		instance = this;
 	}
 
