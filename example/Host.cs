@@ -76,9 +76,11 @@ public static class Host {
 		if (phase != TouchPhase.Ended && phase != TouchPhase.Canceled) held = new Touch { position = p, phase = TouchPhase.Stationary };
 	}
 
+	/// <summary>A mouse press at a screen point, then a frame to show what it did.</summary>
 	public static void Click(float x, float y) {
 		Engine.mousePosition = new Vector3(x, y, 0);
 		Engine.mouseDown = true;
+		Frame();
 		Frame();
 	}
 
@@ -109,7 +111,7 @@ public static class Host {
 		return text;
 	}
 
-	/// <summary>The level, the score, the timer, the texts on screen, the GUI drawn and the new log lines.</summary>
+	/// <summary>The level, the score, the timer, the texts on screen, the GUI drawn (with the point to click) and the new log lines.</summary>
 	public static string Report() {
 		var lines = new List<string>();
 		GameObject timer = Find("Timer_time");
@@ -121,7 +123,10 @@ public static class Host {
 			GUIText gt = go.GetComponent<GUIText>();
 			if (gt && gt.text != "") texts.Add(go.name + " \"" + gt.text + "\"");
 		}
-		foreach (GuiControl c in Engine.drawn) texts.Add(c.kind + " \"" + c.text + "\" at " + c.rect.x.ToString(CultureInfo.InvariantCulture) + "," + c.rect.y.ToString(CultureInfo.InvariantCulture));
+		foreach (GuiControl c in Engine.drawn) {
+			float x = c.rect.x + c.rect.width / 2, y = Screen.height - (c.rect.y + c.rect.height / 2);
+			texts.Add(c.kind + " \"" + c.text + "\" at " + x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture));
+		}
 		if (texts.Count > 0) lines.Add("on screen: " + string.Join("; ", texts));
 		for (int i = logShown; i < Engine.log.Count; ) {
 			int same = 1;

@@ -219,6 +219,28 @@ public static class Scenes {
 		kill.OrbNumberMax = 4;
 
 		GameObject joy = Obj("JoyStick", 97, -2, 0);
+		GameObject dead = Obj("DeadZone", 0, 0, 0, joy);
+		Box(dead, 0.2f, 0.6f, 0.1f);
+		var zones = new Transform[8];
+		for (int i = 0; i < 4; i++) {
+			GameObject left = Obj("LeftZone" + (i + 1), -0.2f * (i + 1), 0, 0, joy);
+			GameObject right = Obj("RightZone" + (i + 1), 0.2f * (i + 1), 0, 0, joy);
+			Box(left, 0.2f, 0.6f, 0.1f);
+			Box(right, 0.2f, 0.6f, 0.1f);
+			zones[i] = left.transform;
+			zones[i + 4] = right.transform;
+		}
+		GameObject knob = Obj("Knob", 0, 0, 0, joy);
+		Rend(knob, "Knob");
+		var stick = knob.AddComponent<Joystick3d>();
+		stick.Camera = cam;
+		stick.MovingObject = bird.transform;
+		stick.bird = birdBody.transform;
+		stick.DeadZone = dead.transform;
+		stick.LeftZone1 = zones[0]; stick.LeftZone2 = zones[1]; stick.LeftZone3 = zones[2]; stick.LeftZone4 = zones[3];
+		stick.RightZone1 = zones[4]; stick.RightZone2 = zones[5]; stick.RightZone3 = zones[6]; stick.RightZone4 = zones[7];
+		stick.JoyMaxX = 0.6f;
+		stick.JoyLowX = 0.6f;
 		GameObject poopBtn = Button("PoopBTN", 103.7f, -2);
 		var drop = poopBtn.AddComponent<poop>();
 		drop.cm = dropping.transform;
@@ -246,28 +268,6 @@ public static class Scenes {
 			Box(wall, 20, 4, 1);
 		}
 
-		GameObject dead = Obj("DeadZone", 0, 0, 0, joy);
-		Box(dead, 0.2f, 0.6f, 0.1f);
-		var zones = new Transform[8];
-		for (int i = 0; i < 4; i++) {
-			GameObject left = Obj("LeftZone" + (i + 1), -0.2f * (i + 1), 0, 0, joy);
-			GameObject right = Obj("RightZone" + (i + 1), 0.2f * (i + 1), 0, 0, joy);
-			Box(left, 0.2f, 0.6f, 0.1f);
-			Box(right, 0.2f, 0.6f, 0.1f);
-			zones[i] = left.transform;
-			zones[i + 4] = right.transform;
-		}
-		GameObject knob = Obj("Knob", 0, 0, 0, joy);
-		Rend(knob, "Knob");
-		var stick = knob.AddComponent<Joystick3d>();
-		stick.Camera = cam;
-		stick.MovingObject = bird.transform;
-		stick.bird = birdBody.transform;
-		stick.DeadZone = dead.transform;
-		stick.LeftZone1 = zones[0]; stick.LeftZone2 = zones[1]; stick.LeftZone3 = zones[2]; stick.LeftZone4 = zones[3];
-		stick.RightZone1 = zones[4]; stick.RightZone2 = zones[5]; stick.RightZone3 = zones[6]; stick.RightZone4 = zones[7];
-		stick.JoyMaxX = 0.6f;
-		stick.JoyLowX = 0.6f;
 		foreach (int side in new[] { -1, 1 }) {
 			GameObject arrowBtn = Button(side < 0 ? "BirdArrowLeft" : "BirdArrowRight", 100 + 1.2f * side, -2.3f);
 			arrowBtn.AddComponent<Animation>();

@@ -71,7 +71,7 @@ public class BirdGameRules : Play {
 		Assert.Single(Named("poop(Clone)"));
 		Host.Wait(0.6f);
 		Assert.Empty(Named("poop(Clone)"));
-		Host.Tap("PoopBTN");
+		Host.Touch("PoopBTN", TouchPhase.Began);
 		Assert.True(Get<Animation>("bird").IsPlaying("poop"));
 		Assert.Empty(Named("poop(Clone)"));
 	}

@@ -38,11 +38,10 @@ public abstract class Play : IDisposable {
 		return condition();
 	}
 
-	/// <summary>Clicks the middle of the GUI control drawn with that text, then lets the GUI draw again.</summary>
+	/// <summary>Clicks the middle of the GUI control drawn with that text.</summary>
 	protected static void ClickOn(string text, int index = 0) {
 		GuiControl control = Engine.drawn.Where(c => c.text.StartsWith(text)).ElementAt(index);
 		Host.Click(control.rect.x + control.rect.width / 2, Screen.height - (control.rect.y + control.rect.height / 2));
-		Host.Frame();
 	}
 
 	protected static bool Drawn(string text) { return Engine.drawn.Any(c => c.text.StartsWith(text)); }

@@ -87,7 +87,6 @@ namespace UnityEngine {
 		public int layer;
 		public float time;
 		public bool enabled;
-		internal float fadeLeft = float.PositiveInfinity;
 	}
 
 	/// <summary>Clips are placeholders with a name and a length; a clip plays until its length has passed.</summary>
@@ -120,16 +119,8 @@ namespace UnityEngine {
 			return true;
 		}
 
-		public void CrossFade(string name) { CrossFade(name, 0.3f); }
-
-		/// <summary>Starts the clip; the others play on until they have faded out over fadeLength.</summary>
-		public void CrossFade(string name, float fadeLength) {
-			AnimationState clip = Start(name);
-			if (clip == null) return;
-			foreach (AnimationState s in states) {
-				if (s != clip && s.enabled && float.IsPositiveInfinity(s.fadeLeft)) s.fadeLeft = fadeLength;
-			}
-		}
+		public void CrossFade(string name) { Play(name); }
+		public void CrossFade(string name, float fadeLength) { Play(name); }
 
 		/// <summary>Starts the clip beside the others.</summary>
 		public void Blend(string name, float targetWeight, float fadeLength) { Start(name); }
@@ -148,7 +139,6 @@ namespace UnityEngine {
 				clip.enabled = true;
 				clip.time = 0;
 			}
-			clip.fadeLeft = float.PositiveInfinity;
 			return clip;
 		}
 
@@ -156,8 +146,7 @@ namespace UnityEngine {
 			foreach (AnimationState s in states) {
 				if (!s.enabled) continue;
 				s.time += dt;
-				s.fadeLeft -= dt;
-				if (s.time >= s.length || s.fadeLeft <= 0) s.enabled = false;
+				if (s.time >= s.length) s.enabled = false;
 			}
 		}
 

@@ -162,7 +162,6 @@ namespace UnityEngine {
 		/// <summary>Runs one frame of dt seconds (scaled by Time.timeScale), then clears that frame's input.</summary>
 		public static void Step(float dt) {
 			frame++;
-			Application.isPlaying = true;
 			Time.Advance(dt);
 			StartNew();
 			SendAll("FixedUpdate");
@@ -226,6 +225,7 @@ namespace UnityEngine {
 		internal static void Quit() {
 			SendAll("OnApplicationQuit");
 			quit = true;
+			Application.isPlaying = false;
 		}
 
 		/// <summary>The scene's objects, for the host to look at.</summary>
