@@ -7,9 +7,9 @@ using System.Linq;
 namespace UnityEngine {
 	public class Texture : Object {}
 
+	/// <summary>A blank placeholder; only its name tells it apart.</summary>
 	public class Texture2D : Texture {
-		public readonly int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) {}
 	}
 
 	public class Material : Object {
@@ -48,15 +48,13 @@ namespace UnityEngine {
 		public string text = "";
 	}
 
-	public class GUIElement : Behaviour {}
-
-	public class GUIText : GUIElement {
+	public class GUIText : Behaviour {
 		public string text = "";
 		Material own;
 		public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
 	}
 
-	public class GUITexture : GUIElement {
+	public class GUITexture : Behaviour {
 		public Texture texture;
 	}
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public struct Touch {
 		public Vector2 position;
@@ -31,6 +31,5 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 acceleration { get { return Engine.acceleration; } }
-		public static string inputString { get { return Engine.typed; } }
 	}
 }

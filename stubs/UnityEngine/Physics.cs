@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine {
 	public class Collider : Component {
 		public bool isTrigger;
-		public bool enabled = true;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
@@ -25,7 +24,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal bool Live { get { return enabled && !destroyed && Engine.InScene(gameObject) && gameObject.activeInHierarchy; } }
+		internal bool Live { get { return !destroyed && Engine.InScene(gameObject) && gameObject.activeInHierarchy; } }
 
 		/// <summary>Whether this collider moves: it or an object above it has a Rigidbody or a CharacterController.</summary>
 		internal bool Moving {
@@ -53,14 +52,14 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public float mass = 1;
 		Vector3 force;
 
+		/// <summary>Pushes the body (of mass 1) by that force over the next physics step.</summary>
 		public void AddForce(Vector3 f) { force = force + f; }
 
 		internal void Integrate(float dt) {
 			if (useGravity) velocity = velocity + Physics.gravity * dt;
-			velocity = velocity + force / mass * dt;
+			velocity = velocity + force * dt;
 			force = Vector3.zero;
 			transform.position = transform.position + velocity * dt;
 		}
