@@ -28,7 +28,6 @@ public static class Host {
 		if (held != null) Engine.touches.Add(held.Value);
 		Engine.Step(FrameTime);
 		Scenes.Animate();
-		if (held != null && held.Value.phase != TouchPhase.Stationary) held = new Touch { position = held.Value.position, phase = TouchPhase.Stationary };
 	}
 
 	public static void Wait(float seconds) {
@@ -106,8 +105,7 @@ public static class Host {
 		GUITexture g = go.GetComponent<GUITexture>();
 		if (g && g.texture) text += " texture " + g.texture.name;
 		Animation a = go.GetComponent<Animation>();
-		string[] clips = a ? new[] { "poop", "Shocked", "idle2", "MoveLeft2", "MoveRight2", "TimerPlus", "TimerSub", "GameOver", "walk", "run", "Run", "Fixxing", "slingshot", "flip1", "flip2" }.Where(a.IsPlaying).ToArray() : new string[0];
-		if (clips.Length > 0) text += " playing " + string.Join(",", clips);
+		if (a && a.isPlaying) text += " playing " + string.Join(",", a.Playing);
 		return text;
 	}
 

@@ -102,6 +102,9 @@ namespace UnityEngine {
 
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
+		/// <summary>The host's call: the names of the clips playing.</summary>
+		public IEnumerable<string> Playing { get { return states.Where(s => s.enabled).Select(s => s.name); } }
+
 		public bool IsPlaying(string name) {
 			AnimationState s = this[name];
 			return s != null && s.enabled;
@@ -164,7 +167,7 @@ namespace UnityEngine {
 
 		public static Camera main {
 			get {
-				foreach (GameObject go in Engine.SceneObjects()) {
+				foreach (GameObject go in Engine.Objects()) {
 					if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>()) return go.GetComponent<Camera>();
 				}
 				return null;

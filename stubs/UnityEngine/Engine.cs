@@ -76,7 +76,8 @@ namespace UnityEngine {
 
 		internal static bool InScene(GameObject go) { return !go.destroyed && !go.transform.root.gameObject.prefab; }
 
-		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(InScene).ToList(); }
+		/// <summary>The scene's objects (prefabs and destroyed ones left out), a copy safe to loop over while they change.</summary>
+		public static List<GameObject> Objects() { return objects.Where(InScene).ToList(); }
 
 		internal static void Awake(Component c) {
 			if (building) awakeQueue.Add(c);
@@ -85,7 +86,7 @@ namespace UnityEngine {
 
 		static List<MonoBehaviour> Behaviours() {
 			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in SceneObjects()) {
+			foreach (GameObject go in Objects()) {
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components.ToList()) {
 					var b = c as MonoBehaviour;
@@ -180,7 +181,7 @@ namespace UnityEngine {
 				}
 				if (co.startFrame < frame && Time.time >= co.resumeAt) Resume(co);
 			}
-			foreach (GameObject go in SceneObjects()) {
+			foreach (GameObject go in Objects()) {
 				Animation a = go.GetComponent<Animation>();
 				if (a && go.activeInHierarchy) a.Advance(Time.deltaTime);
 			}
@@ -227,9 +228,6 @@ namespace UnityEngine {
 			quit = true;
 			Application.isPlaying = false;
 		}
-
-		/// <summary>The scene's objects, for the host to look at.</summary>
-		public static List<GameObject> Objects() { return SceneObjects().ToList(); }
 	}
 
 	/// <summary>A GUI control drawn in a frame, with its place on screen (y from the top).</summary>

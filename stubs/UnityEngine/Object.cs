@@ -88,7 +88,7 @@ namespace UnityEngine {
 		}
 
 		public static Object FindObjectOfType(Type type) {
-			foreach (GameObject go in Engine.SceneObjects()) {
+			foreach (GameObject go in Engine.Objects()) {
 				if (!go.activeInHierarchy) continue;
 				Component c = go.GetComponent(type);
 				if (c) return c;
@@ -120,7 +120,7 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string name) {
-			foreach (GameObject go in Engine.SceneObjects()) {
+			foreach (GameObject go in Engine.Objects()) {
 				if (go.name == name && go.activeInHierarchy) return go;
 			}
 			return null;

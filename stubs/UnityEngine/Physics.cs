@@ -87,7 +87,7 @@ namespace UnityEngine {
 
 		static List<Collider> Colliders() {
 			var list = new List<Collider>();
-			foreach (GameObject go in Engine.SceneObjects()) {
+			foreach (GameObject go in Engine.Objects()) {
 				foreach (Component c in go.components) {
 					var col = c as Collider;
 					if (col != null && col.Live) list.Add(col);
@@ -142,7 +142,7 @@ namespace UnityEngine {
 
 		/// <summary>Moves the bodies by gravity, then tells each overlapping pair that began, stays or ended.</summary>
 		internal static void Simulate() {
-			foreach (GameObject go in Engine.SceneObjects()) {
+			foreach (GameObject go in Engine.Objects()) {
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body && go.activeInHierarchy) body.Integrate(Time.deltaTime);
 			}
