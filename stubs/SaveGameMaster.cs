@@ -77,7 +77,7 @@ public class SaveGameMaster : MonoBehaviour {
 
 	/// <summary>Deletes the profile with its saves in slots 0 to maxSlot.</summary>
 	public static void DeleteProfile(string profile, int maxSlot) {
-		for (int slot = 0; slot <= maxSlot; slot++) ClearSaveGame(profile, slot);
+		WriteSaves(ReadSaves().Where(r => !(r.profile == profile && r.slot >= 0 && r.slot <= maxSlot)));
 		File.WriteAllLines(PathOf("profiles.txt"), GetProfiles().Where(p => p != profile));
 		if (GetActiveProfile() == profile) File.Delete(PathOf("active.txt"));
 	}
@@ -105,8 +105,9 @@ public class SaveGameMaster : MonoBehaviour {
 
 	/// <summary>The first free slot from 1 up.</summary>
 	public static int GetNextSlotNum(string profile) {
+		var used = new HashSet<int>(ReadSaves().Where(r => r.profile == profile).Select(r => r.slot));
 		int slot = 1;
-		while (SaveGameExists(profile, slot)) slot++;
+		while (used.Contains(slot)) slot++;
 		return slot;
 	}
 
