@@ -96,10 +96,10 @@ public static class Host {
 	public static string Show(string name) {
 		GameObject go = Find(name);
 		if (go == null) return name + ": none";
-		string text = name + ": at " + go.transform.position + " active " + go.activeInHierarchy;
+		string text = name + ": at " + go.transform.position + " scale " + go.transform.localScale + " active " + go.activeInHierarchy;
 		Renderer r = go.GetComponent<Renderer>();
 		if (r && r.sharedMaterial != null) {
-			text += " texture " + (r.sharedMaterial.mainTexture ? r.sharedMaterial.mainTexture.name : "none") + " colour " + r.sharedMaterial.color;
+			text += " material " + r.sharedMaterial.name + " texture " + (r.sharedMaterial.mainTexture ? r.sharedMaterial.mainTexture.name : "none") + " colour " + r.sharedMaterial.color;
 			if (!r.enabled) text += " hidden";
 		}
 		GUITexture g = go.GetComponent<GUITexture>();

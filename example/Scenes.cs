@@ -372,17 +372,18 @@ public static class Scenes {
 		timer.GameOverGuide = guideRoot.transform;
 
 		GameObject pom = Obj("POM", 103.7f, 0.5f, 0);
-		pom.AddComponent<POM_script>();
 		GameObject liquid = Obj("POMLiquid", 0, 0, 0, pom);
 		var meter = pom.AddComponent<POMControl>();
 		POMControl.subtract = 0.005f;
 		meter.Liquid = liquid.transform;
 		meter.MaxLiquid = 0.255f;
+		// The power runs out when the gauge does: it loses subtract / 2 of MaxLiquid a second.
+		pom.AddComponent<POM_script>().Drain = 100 * POMControl.subtract / 2 / meter.MaxLiquid;
 		meter.LightGreen = new Material { name = "LightGreen" };
 		meter.LightOff = new Material { name = "LightOff" };
 		var lights = new Transform[7];
 		for (int i = 0; i < 7; i++) {
-			GameObject light = Obj("POMLight" + (i + 1), 0, 0.2f * i - 0.6f, -0.05f, pom);
+			GameObject light = Obj("POMLight" + (i + 1), 0, 0.6f - 0.2f * i, -0.05f, pom);
 			Rend(light);
 			lights[i] = light.transform;
 		}

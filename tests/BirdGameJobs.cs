@@ -108,19 +108,18 @@ public class BirdGameJobs : Play {
 	}
 
 	[Fact]
-	public void ThePoopOMeterDrainsItsLightsAndEndsTheGameWhenEmpty() {
+	public void ThePoopOMeterRunsDownUntilItsQuitButtonsShow() {
 		Start("street");
-		Assert.Equal("LightGreen", Get<Renderer>("POMLight1").sharedMaterial.name);
-		POMControl.subtract = 0.1f;
-		Host.Wait(1);
-		Assert.Equal(0.2025f, Find("POMLiquid").transform.localScale.y, 3);
+		Assert.Equal("POM100", Get<GUITexture>("POM_GUI").texture.name);
+		Host.Wait(12);
 		Assert.Equal("LightOff", Get<Renderer>("POMLight1").sharedMaterial.name);
 		Assert.Equal("LightGreen", Get<Renderer>("POMLight2").sharedMaterial.name);
-		Assert.True(Until(() => Find("GameOverGuide").transform.localPosition.z == 0, 6));
-		Assert.Equal(0, Find("POMLiquid").transform.localScale.y);
-		Assert.Equal("LightOff", Get<Renderer>("POMLight7").sharedMaterial.name);
-		Assert.Equal(-3, Find("POM").transform.position.z);
-		Assert.Equal("POM100", Get<GUITexture>("POM_GUI").texture.name);
+		Assert.Equal("POM90", Get<GUITexture>("POM_GUI").texture.name);
+		Assert.True(Until(() => Drawn("S"), 95));
+		Assert.Equal("POM0", Get<GUITexture>("POM_GUI").texture.name);
+		Assert.Equal(Find("GOBack_Spawn").transform.position, Find("GOBack").transform.position);
+		ClickOn("S");
+		Assert.Equal("start", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -172,8 +172,21 @@ public class BirdGameRules : Play {
 	}
 
 	[Fact]
+	public void AnEmptyGaugeEndsTheGameWhileTimeRemains() {
+		Start("street");
+		POMControl.subtract = 0.1f;
+		Host.Wait(1);
+		Assert.Equal(0.2025f, Find("POMLiquid").transform.localScale.y, 3);
+		Assert.True(Until(() => Find("GameOverGuide").transform.localPosition.z == 0, 6));
+		Assert.Equal(0, Find("POMLiquid").transform.localScale.y);
+		Assert.Equal("LightOff", Get<Renderer>("POMLight7").sharedMaterial.name);
+		Assert.Equal(-3, Find("POM").transform.position.z);
+	}
+
+	[Fact]
 	public void PoopOMeterGuiShowsTheBandOfPowerAndQuitButtonsBelowZero() {
 		Start("street");
+		Get<POM_script>("POM").enabled = false;
 		POM_script.POWER = 93;
 		Host.Frame();
 		Assert.Equal("POM95", Get<GUITexture>("POM_GUI").texture.name);
