@@ -83,6 +83,13 @@ public static class Host {
 		Frame();
 	}
 
+	/// <summary>The mouse wheel turned over a screen point for one frame.</summary>
+	public static void Scroll(float x, float y, float pixels) {
+		Engine.mousePosition = new Vector3(x, y, 0);
+		Engine.scroll = pixels;
+		Frame();
+	}
+
 	public static void Type(string text) {
 		Engine.typed = text.Replace("\\b", "\b");
 		Frame();
@@ -146,13 +153,14 @@ public static class Host {
 			case "tap": Tap(rest); break;
 			case "touch": Touch(string.Join(" ", args.Take(args.Length - 1)), (TouchPhase)Enum.Parse(typeof(TouchPhase), args.Last(), true)); break;
 			case "click": Click(float.Parse(args[0], inv), float.Parse(args[1], inv)); break;
+			case "scroll": Scroll(float.Parse(args[0], inv), float.Parse(args[1], inv), float.Parse(args[2], inv)); break;
 			case "type": Type(rest); break;
 			case "tilt": Tilt(float.Parse(args[0], inv), float.Parse(args[1], inv)); break;
 			case "wait": Wait(float.Parse(args[0], inv)); break;
 			case "show": Console.WriteLine(Show(rest)); return true;
 			case "quit": Application.Quit(); return false;
 			case "": return true;
-			default: Console.WriteLine("commands: tap NAME, touch NAME PHASE, click X Y, type TEXT, tilt X Y, wait SECONDS, show NAME, quit"); return true;
+			default: Console.WriteLine("commands: tap NAME, touch NAME PHASE, click X Y, scroll X Y PIXELS, type TEXT, tilt X Y, wait SECONDS, show NAME, quit"); return true;
 		}
 		Console.WriteLine(Report());
 		return !Engine.quit;

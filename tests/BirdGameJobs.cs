@@ -141,9 +141,14 @@ public class BirdGameJobs : Play {
 		Host.Tap("PoopBTN");
 		Assert.True(Until(() => Score.score > score, 1));
 		Assert.Equal(score + 10, Score.score);
-		Assert.Equal(-1, Find("ShockGuide").transform.position.y);
 		Assert.Equal("ElectricianPooped", Get<Renderer>("Electrician").sharedMaterial.mainTexture.name);
+		// His runs already waiting at the pole go on, so the guide stays up for about a second more.
+		time = Timer;
+		Assert.True(Find("ShockGuide").transform.position.y > 1);
+		Assert.True(Until(() => Find("ShockGuide").transform.position.y == -1, 1.5f));
+		Assert.InRange(Timer, time - 6, time - 5);
 		Host.Wait(1.2f);
+		Assert.Equal(-1, Find("ShockGuide").transform.position.y);
 		time = Timer;
 		Host.Wait(2);
 		Assert.InRange(Timer, time - 2, time - 1);

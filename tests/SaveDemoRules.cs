@@ -40,6 +40,21 @@ public class SaveDemoRules : Play {
 	}
 
 	[Fact]
+	public void TheWheelScrollsTheSaveListToSavesBelowItsArea() {
+		SaveIn("pego", "Anna", Enumerable.Range(0, 21).ToArray());
+		Start("menu");
+		ClickOn("Resume Game");
+		ClickOn("Anna");
+		Assert.False(Drawn("Anna's save #20"));
+		Host.Scroll(480, 300, 1000);
+		Assert.True(Drawn("Anna's save #20"));
+		ClickOn("X", Engine.drawn.Count(c => c.text == "X") - 1);
+		Assert.False(SaveGameMaster.SaveGameExists("Anna", 20));
+		ClickOn("Anna's save #19");
+		Assert.Equal("pego", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void DeletingTheLastSaveGoesBackAndHidesResume() {
 		SaveIn("pego", "Anna", 1, 2);
 		Start("menu");

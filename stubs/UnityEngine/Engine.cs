@@ -22,11 +22,13 @@ namespace UnityEngine {
 		public static readonly List<string> log = new List<string>();
 		/// <summary>Each GUI control drawn in the last frame.</summary>
 		public static readonly List<GuiControl> drawn = new List<GuiControl>();
-		/// <summary>Input for the next frame: touches, a mouse press, keys held, axes and typed text.</summary>
+		/// <summary>Input for the next frame: touches, a mouse press, the mouse wheel's turn in pixels (down the
+		/// page for more than 0), keys held, axes and typed text.</summary>
 		public static readonly List<Touch> touches = new List<Touch>();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static bool mouseDown;
+		public static float scroll;
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
 		public static string typed = "";
@@ -40,7 +42,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); awakeQueue.Clear(); levels.Clear();
 			log.Clear(); drawn.Clear(); touches.Clear(); keys.Clear(); axes.Clear(); Physics.Clear();
-			mouseDown = false; mousePosition = Vector3.zero; acceleration = Vector3.zero; typed = "";
+			mouseDown = false; scroll = 0; mousePosition = Vector3.zero; acceleration = Vector3.zero; typed = "";
 			quit = false; pendingLevel = null; frame = 0;
 			Time.Reset();
 			Application.loadedLevelName = "";
@@ -193,6 +195,7 @@ namespace UnityEngine {
 			destroyQueue.Clear();
 			touches.Clear(); keys.Clear(); axes.Clear();
 			mouseDown = false;
+			scroll = 0;
 			typed = "";
 			if (pendingLevel != null) {
 				string name = pendingLevel;

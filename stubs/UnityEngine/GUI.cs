@@ -28,14 +28,16 @@ namespace UnityEngine {
 			return r;
 		}
 
-		static bool Pressed(Rect screen, bool shown) {
-			if (!shown || !Engine.mouseDown) return false;
+		/// <summary>Whether the mouse is over the rect on screen and the scroll views around it.</summary>
+		static bool Over(Rect screen, bool shown) {
 			var p = new Vector2(Engine.mousePosition.x, Screen.height - Engine.mousePosition.y);
 			foreach (var view in views) {
 				if (!view.Key.Contains(p)) return false;
 			}
-			return screen.Contains(p);
+			return shown && screen.Contains(p);
 		}
+
+		static bool Pressed(Rect screen, bool shown) { return Engine.mouseDown && Over(screen, shown); }
 
 		static Rect Record(string kind, Rect r, string text, out bool shown) {
 			Rect screen = Place(r, out shown);
@@ -75,10 +77,13 @@ namespace UnityEngine {
 			Record("Texture", position, image == null ? "" : image.name, out shown);
 		}
 
-		/// <summary>Controls up to EndScrollView are placed inside position, moved by the scroll and clipped to it.</summary>
+		/// <summary>Controls up to EndScrollView are placed inside position, moved by the scroll and clipped to it.
+		/// The mouse wheel over it scrolls it, within the height of viewRect that position can't show.</summary>
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) {
 			bool shown;
 			Rect area = Place(position, out shown);
+			float wheel = Over(area, shown) ? Engine.scroll : 0;
+			scrollPosition.y = Mathf.Clamp(scrollPosition.y + wheel, 0, Mathf.Max(0, viewRect.height - position.height));
 			views.Add(new KeyValuePair<Rect, Vector2>(area, scrollPosition));
 			return scrollPosition;
 		}

@@ -213,10 +213,9 @@ namespace UnityEngine {
 			return co;
 		}
 
-		/// <summary>Stops this behaviour's coroutines made by the method of that name.</summary>
-		public void StopCoroutine(string methodName) {
-			Engine.coroutines.RemoveAll(co => co.owner == this && co.routine.GetType().Name.StartsWith("<" + methodName + ">"));
-		}
+		/// <summary>Stops the coroutines that StartCoroutine(string) started by that name. The scripts start
+		/// theirs with StartCoroutine_Auto, which this leaves running, so there is nothing for it to stop.</summary>
+		public void StopCoroutine(string methodName) {}
 
 		public static void print(object message) { Debug.Log(message); }
 	}
