@@ -9,6 +9,7 @@ using UnityEngine;
 public static class Host {
 	public const float FrameTime = 1 / 60f;
 	static Touch? held;
+	static KeyCode? key;
 	static int logShown;
 
 	/// <summary>Starts afresh in that scene, with the random numbers seeded.</summary>
@@ -22,10 +23,12 @@ public static class Host {
 		Engine.Load(scene);
 		logShown = 0;
 		held = null;
+		key = null;
 	}
 
 	public static void Frame() {
 		if (held != null) Engine.touches.Add(held.Value);
+		if (key != null) Engine.keys.Add(key.Value);
 		Engine.Step(FrameTime);
 		Scenes.Animate();
 	}
@@ -34,22 +37,29 @@ public static class Host {
 		for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !Engine.quit; i--) Frame();
 	}
 
+	/// <summary>The object of that name, active ones first; "A/B" is the object B under A.</summary>
 	public static GameObject Find(string name) {
-		List<GameObject> all = Engine.Objects().Where(go => go.name == name).ToList();
-		return all.FirstOrDefault(go => go.activeInHierarchy) ?? all.FirstOrDefault();
+		string[] path = name.Split(new[] { '/' }, 2);
+		List<GameObject> all = Engine.Objects().Where(go => go.name == path[0]).ToList();
+		GameObject found = all.FirstOrDefault(go => go.activeInHierarchy) ?? all.FirstOrDefault();
+		if (found == null || path.Length == 1) return found;
+		Transform child = found.transform.Find(path[1]);
+		return child != null ? child.gameObject : null;
 	}
 
-	/// <summary>Where the object is on screen, through the first camera that shows it there unhidden.</summary>
+	/// <summary>Where the object is on screen, through the first camera that shows it there unhidden (that
+	/// has it on screen, for an object without a collider).</summary>
 	public static Vector2 ScreenPoint(string name) {
 		GameObject target = Find(name);
 		if (target == null) throw new ArgumentException("No object named " + name);
-		Vector3 at = target.GetComponent<Collider>() ? target.GetComponent<Collider>().bounds.center : target.transform.position;
+		Collider box = target.GetComponent<Collider>();
+		Vector3 at = box ? box.bounds.center : target.transform.position;
 		List<Camera> cameras = Engine.Objects().Select(go => go.GetComponent<Camera>()).Where(c => c && c.gameObject.activeInHierarchy).ToList();
 		foreach (Camera cam in cameras) {
 			Vector3 p = cam.WorldToScreenPoint(at);
 			RaycastHit hit;
 			if (p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) continue;
-			if (Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.transform == target.transform) return p;
+			if (!box || Physics.Raycast(cam.ScreenPointToRay(p), out hit) && hit.transform == target.transform) return p;
 		}
 		return cameras.Count > 0 ? (Vector2)cameras[0].WorldToScreenPoint(at) : new Vector2();
 	}
@@ -71,6 +81,7 @@ public static class Host {
 		Vector2 from = held != null ? held.Value.position : p;
 		held = null;
 		Engine.touches.Add(new Touch { position = p, deltaPosition = new Vector2(p.x - from.x, p.y - from.y), phase = phase });
+		Engine.mousePosition = p;
 		Frame();
 		if (phase != TouchPhase.Ended && phase != TouchPhase.Canceled) held = new Touch { position = p, phase = TouchPhase.Stationary };
 	}
@@ -95,6 +106,13 @@ public static class Host {
 		Frame();
 	}
 
+	/// <summary>Holds the key down for that time.</summary>
+	public static void Key(KeyCode down, float seconds) {
+		key = down;
+		Wait(seconds);
+		key = null;
+	}
+
 	public static void Tilt(float x, float y) {
 		Engine.acceleration = new Vector3(x, y, 0);
 		Frame();
@@ -103,7 +121,7 @@ public static class Host {
 	public static string Show(string name) {
 		GameObject go = Find(name);
 		if (go == null) return name + ": none";
-		string text = name + ": at " + go.transform.position + " scale " + go.transform.localScale + " active " + go.activeInHierarchy;
+		string text = name + ": at " + go.transform.position + " rotation " + go.transform.eulerAngles + " scale " + go.transform.localScale + " active " + go.activeInHierarchy;
 		Renderer r = go.GetComponent<Renderer>();
 		if (r && r.sharedMaterial != null) {
 			text += " material " + r.sharedMaterial.name + " texture " + (r.sharedMaterial.mainTexture ? r.sharedMaterial.mainTexture.name : "none") + " colour " + r.sharedMaterial.color;
@@ -111,16 +129,24 @@ public static class Host {
 		}
 		GUITexture g = go.GetComponent<GUITexture>();
 		if (g && g.texture) text += " texture " + g.texture.name;
+		GUIText gt = go.GetComponent<GUIText>();
+		if (gt) text += " text colour " + gt.material.color;
+		AudioSource sound = go.GetComponent<AudioSource>();
+		if (sound) text += " sound " + (sound.isPlaying ? "playing" : "stopped");
 		Animation a = go.GetComponent<Animation>();
 		if (a && a.isPlaying) text += " playing " + string.Join(",", a.Playing);
 		return text;
 	}
 
-	/// <summary>The level, the score, the timer, the texts on screen, the GUI drawn (with the point to click) and the new log lines.</summary>
+	/// <summary>The level, the score, the timer, the ad banner while it shows, the fog while it is on, the texts
+	/// on screen, the GUI drawn (with the point to click) and the new log lines.</summary>
 	public static string Report() {
 		var lines = new List<string>();
 		GameObject timer = Find("Timer_time");
-		lines.Add("level " + Application.loadedLevelName + " | score " + Score.score + (timer != null ? " | timer " + timer.GetComponent<TextMesh>().text : ""));
+		string line = "level " + Application.loadedLevelName + " | score " + Score.score + (timer != null ? " | timer " + timer.GetComponent<TextMesh>().text : "");
+		if (AdMobAndroid.bannerCreated && !AdMobAndroid.bannerHidden) line += " | ad banner at " + AdMobAndroid.bannerX.ToString(CultureInfo.InvariantCulture) + " " + AdMobAndroid.bannerY.ToString(CultureInfo.InvariantCulture);
+		if (RenderSettings.fog) line += " | fog " + RenderSettings.fogColor;
+		lines.Add(line);
 		var texts = new List<string>();
 		foreach (GameObject go in Engine.Objects().Where(go => go.activeInHierarchy && go != timer)) {
 			TextMesh mesh = go.GetComponent<TextMesh>();
@@ -155,12 +181,13 @@ public static class Host {
 			case "click": Click(float.Parse(args[0], inv), float.Parse(args[1], inv)); break;
 			case "scroll": Scroll(float.Parse(args[0], inv), float.Parse(args[1], inv), float.Parse(args[2], inv)); break;
 			case "type": Type(rest); break;
+			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true), float.Parse(args[1], inv)); break;
 			case "tilt": Tilt(float.Parse(args[0], inv), float.Parse(args[1], inv)); break;
 			case "wait": Wait(float.Parse(args[0], inv)); break;
 			case "show": Console.WriteLine(Show(rest)); return true;
 			case "quit": Application.Quit(); return false;
 			case "": return true;
-			default: Console.WriteLine("commands: tap NAME, touch NAME PHASE, click X Y, scroll X Y PIXELS, type TEXT, tilt X Y, wait SECONDS, show NAME, quit"); return true;
+			default: Console.WriteLine("commands: tap NAME, touch NAME PHASE, click X Y, scroll X Y PIXELS, type TEXT, key NAME SECONDS, tilt X Y, wait SECONDS, show NAME, quit"); return true;
 		}
 		Console.WriteLine(Report());
 		return !Engine.quit;

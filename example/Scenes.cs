@@ -64,6 +64,7 @@ public static class Scenes {
 		gui.LoadingLevel = "street";
 		gui.DownTexture = Tex("NewGameDown");
 		gui.UpTexture = Tex("NewGameUp");
+		gui.renderer.sharedMaterial.mainTexture = gui.UpTexture;
 		gui.ThisButton = newGame.transform;
 		gui.HitPoint = hitPoint.transform;
 		gui.Camera1 = cam;
@@ -74,6 +75,7 @@ public static class Scenes {
 		tap.Camera = cam;
 		tap.DownTexture = Tex("PlayDown");
 		tap.UpTexture = Tex("PlayUp");
+		tap.renderer.sharedMaterial.mainTexture = tap.UpTexture;
 		Obj("SaveGameMaster", 0, 0, 0).AddComponent<SaveGameMaster>();
 		Obj("Pause_StartUnPaused", 0, 0, 0).AddComponent<Pause_StartUnPaused>();
 		Obj("StartSceneDeleteAd", 0, 0, 0).AddComponent<StartSceneDeleteAd>();
@@ -161,6 +163,8 @@ public static class Scenes {
 		Camera main = Cam("Main Camera", -2.5f, 1.35f, -10, 3, true);
 		Camera cam = Cam("ButtonCamera", 100, 0, -1.5f, 3, false);
 		GameObject hitPoint = Obj("HitPoint", 0, -50, 0);
+		// Behind every button that the button camera shows, so that a tap off the buttons moves HitPoint off them.
+		Box(Obj("ButtonBackdrop", 100, 0, 1), 10, 7, 0.1f);
 		// Keeps HitPoint on the last object touched for the pause and game-over menus; out of reach itself.
 		GameObject tracker = Obj("HitPointTracker", 0, -60, 0);
 		Rend(tracker);
@@ -274,6 +278,7 @@ public static class Scenes {
 			var arrows = arrowBtn.AddComponent<BirdArrows>();
 			arrows.BTNDown = Tex("ArrowDown");
 			arrows.BTNUp = Tex("ArrowUp");
+			arrows.renderer.sharedMaterial.mainTexture = arrows.BTNUp;
 			arrows.Camera = cam;
 			arrows.bird = bird.transform;
 			arrows.birdBody = birdBody.transform;
@@ -311,6 +316,9 @@ public static class Scenes {
 		spawner.PersonOne = people[0].transform; spawner.PersonTwo = people[1].transform; spawner.PersonThree = people[2].transform;
 		spawner.PersonFour = people[3].transform; spawner.PersonFive = people[4].transform;
 		spawner.SpecialOne = electricianPrefab.transform; spawner.SpecialTwo = slingerPrefab.transform; spawner.SpecialThree = girl.transform;
+		// Random.Range leaves out its top: 1 to 5 and 1 to 3, so that each prefab can come.
+		spawner.maxSpawn = 6;
+		spawner.SPmaxSpawn = 4;
 		GameObject girlSpawn = Obj("GirlSpawner", 0.5f, 0, 10);
 		girlSpawn.transform.rotation = Quaternion.Euler(0, 180, 0);
 		girlSpawn.AddComponent<GirlSpawner>().girlPurp = girl.transform;
@@ -323,10 +331,11 @@ public static class Scenes {
 		var shockGuide = guide.AddComponent<Ele_ShockScript>();
 		shockGuide.Shock1 = Tex("Shock1");
 		shockGuide.Shock2 = Tex("Shock2");
-		GameObject arrowL = Obj("Elec_ArrowL", 96, 1.5f, 0);
+		GameObject elecArrow = Obj("Elec_Arrow", 0, 0, 0);
+		GameObject arrowL = Obj("Elec_ArrowL", 96, 1.5f, 0, elecArrow);
 		Rend(arrowL);
 		Clips(arrowL, "Elec_Arrow_Left", 1);
-		GameObject arrowR = Obj("Elec_ArrowR", 103.7f, 1.5f, 0);
+		GameObject arrowR = Obj("Elec_ArrowR", 103.7f, 1.5f, 0, elecArrow);
 		Rend(arrowR);
 		Clips(arrowR, "Elec_Arrow_Right", 1);
 		Electrician(0.5f, -14, card, false);
@@ -358,6 +367,8 @@ public static class Scenes {
 		over.RetryActiveBack = Tex("RetryActiveBack");
 		over.QuitDownTexture = Tex("QuitDown");
 		over.QuitUpTexture = Tex("QuitUp");
+		retry.transform.renderer.sharedMaterial.mainTexture = over.RetryUpTexture;
+		quitBtn.transform.renderer.sharedMaterial.mainTexture = over.QuitUpTexture;
 		over.GameOverScore = goScore.transform;
 		over.HighScore = high.transform;
 		over.CountDownNumber = countDown.transform;
@@ -484,7 +495,7 @@ public static class Scenes {
 			score.scoreText = text.GetComponent<TextMesh>();
 			score.particles = particles;
 		}
-		Obj("SaveButton", 3.5f, 4, 0).AddComponent<SaveButton>();
+		Obj("SaveButton", 3.5f, 4.5f, 0).AddComponent<SaveButton>();
 		GameObject fps = Obj("FPSTest", 0, 0, 0);
 		fps.AddComponent<GUIText>();
 		fps.AddComponent<FPSTest>();
@@ -501,7 +512,8 @@ public static class Scenes {
 		GameObject size = Obj("ScreenSize", 0, 0, 0);
 		size.AddComponent<GUIText>();
 		size.AddComponent<ScreenSize>();
-		var gui = Obj("TestGUI", 0, 0, 0).AddComponent<TestGUI>();
+		// Where TestGUI reads the mouse for its texture (its rect taken with y from the bottom).
+		var gui = Obj("TestGUI", 6.25f, 3.25f, 0).AddComponent<TestGUI>();
 		gui.PoopGUI = gui.PoopGUI_Up = Tex("PoopGUI_Up");
 		gui.PoopGUI_Down = Tex("PoopGUI_Down");
 		GameObject whole = Obj("Flipper", 3, 3, 0);

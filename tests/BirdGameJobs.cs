@@ -7,6 +7,7 @@ public class BirdGameJobs : Play {
 	[Fact]
 	public void NewGameButtonMakesTheProfileAndStartsTheStreet() {
 		Start("start");
+		Assert.Equal("NewGameUp", Texture("NewGameBTN"));
 		Host.Touch("NewGameBTN", TouchPhase.Began);
 		Assert.Equal("NewGameDown", Texture("NewGameBTN"));
 		Host.Touch("NewGameBTN", TouchPhase.Ended);
@@ -80,9 +81,9 @@ public class BirdGameJobs : Play {
 	[Fact]
 	public void SpawnersSendPeopleAlongTheirSidewalks() {
 		Start("street");
-		Host.Wait(12);
+		Host.Wait(28);
 		GameObject[] people = Named("Person");
-		Assert.InRange(people.Length, 2, 6);
+		Assert.Equal(5, people.Select(p => p.name).Distinct().Count());
 		Assert.Equal(PeopleSpawner.personLimit, people.Length);
 		Assert.All(people, p => Assert.InRange(p.transform.position.x, -3.2f, -1.8f));
 		Assert.Contains(people, p => p.transform.position.z > -5);
@@ -104,6 +105,7 @@ public class BirdGameJobs : Play {
 		Assert.True(SaveGameMaster.SaveGameExists("BirdPoopSave", 0));
 		Assert.Equal(-3, Find("JoyStick").transform.position.z);
 		Assert.Equal(-3, Find("PoopBTN").transform.position.z);
+		Assert.False(Find("Elec_ArrowL").activeInHierarchy);
 		Assert.Equal(1, GameOverHide.ap);
 	}
 
@@ -229,9 +231,8 @@ public class BirdGameJobs : Play {
 		Assert.NotEqual(0, ball.eulerAngles.x, 0);
 		Host.Tilt(0, 0);
 		float before = ball.eulerAngles.z;
-		Engine.keys.Add(KeyCode.LeftArrow);
-		Host.Frame();
-		Assert.Equal(before + 0.98f, ball.eulerAngles.z, 2);
+		Host.Key(KeyCode.LeftArrow, 2 / 60f);
+		Assert.Equal(before + 2 * 0.98f, ball.eulerAngles.z, 2);
 	}
 
 	[Fact]
@@ -243,12 +244,9 @@ public class BirdGameJobs : Play {
 		Host.Wait(1);
 		Host.Tap("test");
 		Assert.True(Get<Animation>("Flipper").IsPlaying("flip1"));
-		Engine.mousePosition = new Vector3(850, 500, 0);
-		Engine.touches.Add(new Touch { position = new Vector2(850, 500), phase = TouchPhase.Began });
-		Host.Frame();
+		Host.Touch("TestGUI", TouchPhase.Began);
 		Assert.Contains(Engine.drawn, c => c.text == "PoopGUI_Down");
-		Engine.touches.Add(new Touch { position = new Vector2(850, 500), phase = TouchPhase.Ended });
-		Host.Frame();
+		Host.Touch("TestGUI", TouchPhase.Ended);
 		Assert.Contains(Engine.drawn, c => c.text == "PoopGUI_Up");
 	}
 }

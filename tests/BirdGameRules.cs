@@ -243,6 +243,7 @@ public class BirdGameRules : Play {
 		Start("street");
 		Host.Tap("PauseBTN");
 		Host.Tap("PauseBTN");
+		Host.Tap("ScoreBack");
 		Assert.Equal(0, PauseScript.Paused);
 		Assert.Equal(1, Time.timeScale);
 		Host.Wait(2);

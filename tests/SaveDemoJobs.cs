@@ -27,6 +27,7 @@ public class SaveDemoJobs : Play {
 		Start("pego");
 		ClickOn("Save");
 		ClickOn("Save");
+		Assert.Empty(Named("Chip(Clone)"));
 		SaveGameInfo[] saves = SaveGameMaster.GetSaveGames("Anna", 20);
 		Assert.Equal(new[] { 1, 2 }, saves.Select(s => s.saveNum));
 		Assert.Equal(new[] { "Anna's save #1", "Anna's save #2" }, saves.Select(s => s.name));

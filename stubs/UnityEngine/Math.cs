@@ -99,7 +99,7 @@ namespace UnityEngine {
 
 		static float Wrap(float degrees) {
 			degrees %= 360f;
-			if (degrees < 0) degrees += 360f;
+			if (degrees <= 0) degrees += 360f;
 			return degrees >= 359.9995f ? 0 : degrees;
 		}
 
