@@ -59,6 +59,8 @@ public static class Scenes {
 	static void Start() {
 		Camera cam = Cam("Main Camera", 0, 0, -10, 3, true);
 		GameObject hitPoint = Obj("HitPoint", 0, -50, 0);
+		// Behind both buttons, so that a finger off them moves HitPoint off New Game.
+		Box(Obj("ButtonBackdrop", 0, 0, 1), 10, 7, 0.1f);
 		GameObject newGame = Button("NewGameBTN", -2, 0);
 		var gui = newGame.AddComponent<NewGameGUI>();
 		gui.LoadingLevel = "street";

@@ -10,6 +10,12 @@ public class BirdGameJobs : Play {
 		Assert.Equal("NewGameUp", Texture("NewGameBTN"));
 		Host.Touch("NewGameBTN", TouchPhase.Began);
 		Assert.Equal("NewGameDown", Texture("NewGameBTN"));
+		Host.Touch("SaveGameMaster", TouchPhase.Moved);
+		Assert.Equal("NewGameUp", Texture("NewGameBTN"));
+		Host.Touch("SaveGameMaster", TouchPhase.Ended);
+		Host.Frame();
+		Assert.Equal("start", Application.loadedLevelName);
+		Host.Touch("NewGameBTN", TouchPhase.Began);
 		Host.Touch("NewGameBTN", TouchPhase.Ended);
 		Assert.Equal("street", Application.loadedLevelName);
 		Assert.Equal("BirdPoopSave", SaveGameMaster.GetActiveProfile());

@@ -246,10 +246,11 @@ public class BirdGameRules : Play {
 		Host.Tap("ScoreBack");
 		Assert.Equal(0, PauseScript.Paused);
 		Assert.Equal(1, Time.timeScale);
-		Host.Wait(2);
+		Assert.True(Until(() => RenderSettings.fog, 30));
 		Host.Tap("PauseBTN");
 		Host.Tap("PauseRetry");
 		Host.Frame();
+		Assert.False(RenderSettings.fog);
 		Assert.Equal("59", Get<TextMesh>("Timer_time").text);
 		Assert.Equal(1, Time.timeScale);
 		Host.Tap("PauseBTN");

@@ -60,6 +60,8 @@ namespace UnityEngine {
 			objects.Clear(); coroutines.Clear(); destroyQueue.Clear(); Physics.Clear();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = index;
+			// No scene brings fog of its own.
+			RenderSettings.fog = false;
 			Time.timeSinceLevelLoad = 0;
 			building = true;
 			try { levels[index].Value(); } finally { building = false; }
