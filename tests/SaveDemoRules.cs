@@ -110,6 +110,17 @@ public class SaveDemoRules : Play {
 	}
 
 	[Fact]
+	public void WithoutTheSavePlugInNewGameLoadsTheBoard() {
+		Host.Start("menu");
+		Find("SaveGameMaster").active = false;
+		SaveGameMaster.instance = null;
+		Host.Frame();
+		ClickOn("New Game");
+		Assert.Equal("pego", Application.loadedLevelName);
+		Assert.Empty(Engine.log);
+	}
+
+	[Fact]
 	public void AClickOffTheBoardPlacesNoChip() {
 		Start("pego");
 		Host.Click(10, 10);

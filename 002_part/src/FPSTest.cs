@@ -22,8 +22,8 @@ public class FPSTest : MonoBehaviour {
 
     void Update() {
         timeleft -= Time.deltaTime;
-        // This sums per-frame rates scaled by timeScale, so a paused game reads 0.
-        accum += Time.timeScale/Time.deltaTime;
+        // This sums per-frame rates scaled by timeScale; a paused frame adds 0.
+        accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
         ++frames;
 
         if( timeleft <= 0.0 ) {

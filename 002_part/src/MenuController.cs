@@ -81,7 +81,10 @@ public class MenuController : MonoBehaviour {
             page = MENU_PAGE.SELECT_PROFILE;
 		} else {
             page = MENU_PAGE.LOADING;
-            SaveGameMaster.instance.autoSaveOnExit = true;
+            // No save master here to save on exit.
+            if(SaveGameMaster.instance != null) {
+                SaveGameMaster.instance.autoSaveOnExit = true;
+            }
         }
 	}
 	
