@@ -138,14 +138,15 @@ public static class Host {
 		return text;
 	}
 
-	/// <summary>The level, the score, the timer, the ad banner while it shows, the fog while it is on, the texts
-	/// on screen, the GUI drawn (with the point to click) and the new log lines.</summary>
+	/// <summary>The level, the score, the timer, the ad banner while it shows, the fog while it is on, the sound
+	/// while it is paused, the texts on screen, the GUI drawn (with the point to click) and the new log lines.</summary>
 	public static string Report() {
 		var lines = new List<string>();
 		GameObject timer = Find("Timer_time");
 		string line = "level " + Application.loadedLevelName + " | score " + Score.score + (timer != null ? " | timer " + timer.GetComponent<TextMesh>().text : "");
 		if (AdMobAndroid.bannerCreated && !AdMobAndroid.bannerHidden) line += " | ad banner at " + AdMobAndroid.bannerX.ToString(CultureInfo.InvariantCulture) + " " + AdMobAndroid.bannerY.ToString(CultureInfo.InvariantCulture);
 		if (RenderSettings.fog) line += " | fog " + RenderSettings.fogColor;
+		if (AudioListener.pause) line += " | sound paused at volume " + AudioListener.volume.ToString(CultureInfo.InvariantCulture);
 		lines.Add(line);
 		var texts = new List<string>();
 		foreach (GameObject go in Engine.Objects().Where(go => go.activeInHierarchy && go != timer)) {

@@ -514,8 +514,8 @@ public static class Scenes {
 		GameObject size = Obj("ScreenSize", 0, 0, 0);
 		size.AddComponent<GUIText>();
 		size.AddComponent<ScreenSize>();
-		// Where TestGUI reads the mouse for its texture (its rect taken with y from the bottom).
-		var gui = Obj("TestGUI", 6.25f, 3.25f, 0).AddComponent<TestGUI>();
+		// Where TestGUI draws its texture.
+		var gui = Obj("TestGUI", 6.25f, -3.25f, 0).AddComponent<TestGUI>();
 		gui.PoopGUI = gui.PoopGUI_Up = Tex("PoopGUI_Up");
 		gui.PoopGUI_Down = Tex("PoopGUI_Down");
 		GameObject whole = Obj("Flipper", 3, 3, 0);

@@ -24,6 +24,8 @@ public class BirdGameJobs : Play {
 	[Fact]
 	public void JoystickZoneMovesTheKnobAndTurnsTheBird() {
 		Start("street");
+		Host.Tap("ButtonBackdrop");
+		Assert.DoesNotContain(Engine.log, l => l.Contains("Joystick3d"));
 		Host.Touch("LeftZone2", TouchPhase.Began);
 		Assert.Equal(Find("LeftZone2").transform.position, Find("Knob").transform.position);
 		Assert.True(Get<Animation>("bird").IsPlaying("MoveRight2"));
@@ -87,13 +89,13 @@ public class BirdGameJobs : Play {
 	[Fact]
 	public void SpawnersSendPeopleAlongTheirSidewalks() {
 		Start("street");
-		Host.Wait(28);
+		Assert.True(Until(() => Named("Person").Select(p => p.name).Distinct().Count() == 5, 60));
 		GameObject[] people = Named("Person");
-		Assert.Equal(5, people.Select(p => p.name).Distinct().Count());
 		Assert.Equal(PeopleSpawner.personLimit, people.Length);
 		Assert.All(people, p => Assert.InRange(p.transform.position.x, -3.2f, -1.8f));
 		Assert.Contains(people, p => p.transform.position.z > -5);
 		Assert.NotEmpty(Named("BabyGirl(Clone)"));
+		Assert.Equal(1, PeopleSpawner.SpecialPersonLimit);
 	}
 
 	[Fact]
@@ -113,6 +115,8 @@ public class BirdGameJobs : Play {
 		Assert.Equal(-3, Find("PoopBTN").transform.position.z);
 		Assert.False(Find("Elec_ArrowL").activeInHierarchy);
 		Assert.Equal(1, GameOverHide.ap);
+		Host.Wait(1.1f);
+		Assert.False(Get<AudioSource>("Timer_time").isPlaying);
 	}
 
 	[Fact]
@@ -141,6 +145,11 @@ public class BirdGameJobs : Play {
 		Assert.True(Get<Animation>("bird").IsPlaying("Shocked"));
 		Assert.True(Find("BirdZap").activeInHierarchy);
 		Assert.Equal(Color.blue, RenderSettings.fogColor);
+		// One fog flicker a zap and one arrow for the run, not one every frame.
+		Host.Wait(0.3f);
+		Assert.False(RenderSettings.fog);
+		Host.Wait(0.7f);
+		Assert.False(Get<Animation>("Elec_ArrowL").IsPlaying("Elec_Arrow_Left"));
 		GameObject man = Find("Electrician_Man");
 		Host.Touch("BirdArrowRight", TouchPhase.Began);
 		Assert.True(Until(() => X("Bird_Proxy") >= man.transform.position.x, 3));
@@ -150,11 +159,8 @@ public class BirdGameJobs : Play {
 		Assert.True(Until(() => Score.score > score, 1));
 		Assert.Equal(score + 10, Score.score);
 		Assert.Equal("ElectricianPooped", Get<Renderer>("Electrician").sharedMaterial.mainTexture.name);
-		// His runs already waiting at the pole go on, so the guide stays up for about a second more.
-		time = Timer;
-		Assert.True(Find("ShockGuide").transform.position.y > 1);
-		Assert.True(Until(() => Find("ShockGuide").transform.position.y == -1, 1.5f));
-		Assert.InRange(Timer, time - 6, time - 5);
+		// The hit stops his run waiting at the pole: the guide comes down, and no more zaps.
+		Assert.Equal(-1, Find("ShockGuide").transform.position.y);
 		Host.Wait(1.2f);
 		Assert.Equal(-1, Find("ShockGuide").transform.position.y);
 		time = Timer;
@@ -254,5 +260,6 @@ public class BirdGameJobs : Play {
 		Assert.Contains(Engine.drawn, c => c.text == "PoopGUI_Down");
 		Host.Touch("TestGUI", TouchPhase.Ended);
 		Assert.Contains(Engine.drawn, c => c.text == "PoopGUI_Up");
+		Assert.DoesNotContain(Engine.log, l => l.Contains("TestGUI"));
 	}
 }

@@ -192,12 +192,11 @@ public class BirdGameRules : Play {
 		Assert.Equal("POM95", Get<GUITexture>("POM_GUI").texture.name);
 		POM_script.POWER = 0;
 		Host.Frame();
-		Assert.Equal("POM95", Get<GUITexture>("POM_GUI").texture.name);
+		Assert.Equal("POM0", Get<GUITexture>("POM_GUI").texture.name);
+		Assert.Equal(Find("GOBack_Spawn").transform.position, Find("GOBack").transform.position);
 		Assert.False(Drawn("Q"));
 		POM_script.POWER = -1;
 		Host.Frame();
-		Assert.Equal("POM0", Get<GUITexture>("POM_GUI").texture.name);
-		Assert.Equal(Find("GOBack_Spawn").transform.position, Find("GOBack").transform.position);
 		Assert.True(Drawn("S"));
 		ClickOn("Q");
 		Assert.True(Engine.quit);
@@ -230,6 +229,20 @@ public class BirdGameRules : Play {
 	}
 
 	[Fact]
+	public void AnElectricianWalkingTheOtherWayKeepsHisHeadingWhenHit() {
+		Start("street");
+		Host.Wait(1);
+		Vector3 at = Find("Bird_Proxy").transform.position;
+		Transform group = Object.Instantiate(Get<PeopleSpawner>("PeopleSpawner").SpecialOne, new Vector3(at.x, 0, at.z), Quaternion.Euler(0, 180, 0));
+		Transform man = group.Find("Electrician_Man");
+		man.GetComponent<person_Move>().speed = 0;
+		man.GetComponent<Electrician_Pooped>().RunSpeed = 0;
+		DropAndLand();
+		Assert.Equal(1, man.GetComponent<Electrician_Pooped>().PoopedOn);
+		Assert.Equal(180, man.eulerAngles.y, 1);
+	}
+
+	[Fact]
 	public void TimePassedSpeedsTheClockAtThirtySeconds() {
 		Start("street");
 		Host.Wait(30.1f);
@@ -251,6 +264,8 @@ public class BirdGameRules : Play {
 		Host.Tap("PauseRetry");
 		Host.Frame();
 		Assert.False(RenderSettings.fog);
+		Assert.False(AudioListener.pause);
+		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal("59", Get<TextMesh>("Timer_time").text);
 		Assert.Equal(1, Time.timeScale);
 		Host.Tap("PauseBTN");

@@ -28,6 +28,7 @@ public class Electrician_Pooped : MonoBehaviour
     public GameObject ElecArrowR;
     public GameObject ElecArrowL;
     public Vector3 ElecArrowStart;
+    public Vector3 ElecArrowRStart;
     public bool ArrowCreated;
     public float WireHeight;
     public Person_Avoid AvoidScript;
@@ -47,8 +48,7 @@ public class Electrician_Pooped : MonoBehaviour
 
     public void Start()
     {
-        // Euler angles in degrees are stored here and later written into quaternion components in
-        // Pooped_On and SlingShot_Animation, which are not the same units.
+        // The start rotation in degrees, which Pooped_On restores.
         this.StartRot_x = this.transform.localEulerAngles.x;
         this.StartRot_y = this.transform.localEulerAngles.y;
         this.StartRot_z = this.transform.localEulerAngles.z;
@@ -59,6 +59,7 @@ public class Electrician_Pooped : MonoBehaviour
         this.ElecArrowL = GameObject.Find("Elec_ArrowL");
         this.ElecArrowR = GameObject.Find("Elec_ArrowR");
         this.ElecArrowStart = this.ElecArrowL.transform.position;
+        this.ElecArrowRStart = this.ElecArrowR.transform.position;
         // The hierarchy path must match the rig exactly; if any bone name changes, Find returns
         // null and the next line throws.
         this.ZapParticles = this.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2/Bip001 Neck/Bip001 R Clavicle/Bip001 R UpperArm/Bip001 R Forearm/Bip001 R Hand/ShockParticles");
@@ -88,9 +89,11 @@ public class Electrician_Pooped : MonoBehaviour
             return;
         if (this.TimerScript.TimerTime <= 0)
             return;
-        // A new coroutine starts every frame that passes the checks; several copies can run at
-        // once, and each one may wait and then raise the shock.
-        this.StartCoroutine_Auto(this.RunToTelePole());
+        // A run starts on every frame that passes the checks and turns him toward the pole; the one
+        // that reaches it sets RunSpeed to 0, so no other starts and the shock is raised once.
+        if (this.RunSpeed == 0f)
+            return;
+        this.StartCoroutine("RunToTelePole");
     }
 
     public System.Collections.IEnumerator RunToTelePole()
@@ -111,9 +114,8 @@ public class Electrician_Pooped : MonoBehaviour
                 if (Tele1Dist < this.TelDist)
                 {
                     this.animation.CrossFade("Fixxing", 0.1f);
-                    // Setting RunSpeed to 0 affects only later coroutine starts; script.speed was
-                    // already set from the earlier value this run.
-                    this.RunSpeed = 0f;
+                    // He stops at the pole, and Update starts no further run.
+                    this.RunSpeed = this.script.speed = 0f;
                     yield return new WaitForSeconds(1f);
                     this.ElecArrowL.transform.animation.Play("Elec_Arrow_Left");
                     this.ZapParticles.gameObject.active = true;
@@ -138,7 +140,7 @@ public class Electrician_Pooped : MonoBehaviour
             if (Tele2Dist < this.TelDist)
             {
                 this.animation.CrossFade("Fixxing", 0.1f);
-                this.RunSpeed = 0f;
+                this.RunSpeed = this.script.speed = 0f;
                 yield return new WaitForSeconds(1f);
                 this.ElecArrowR.transform.animation.Play("Elec_Arrow_Right");
                 this.ZapParticles.gameObject.active = true;
@@ -154,8 +156,7 @@ public class Electrician_Pooped : MonoBehaviour
         if (collision.gameObject.tag != "poop")
             return;
         this.audio.Play();
-        // StopCoroutine by name stops only coroutines started with a string; StartCoroutine_Auto
-        // passes an IEnumerator, so this call does not stop those runs.
+        // Stops a run still waiting at the pole, so it raises no shock after the hit.
         this.StopCoroutine("RunToTelePole");
         this.BodyChild = this.transform.Find("Electrician");
         this.BodyChild.renderer.material.mainTexture = this.PoopedTexture;
@@ -179,19 +180,11 @@ public class Electrician_Pooped : MonoBehaviour
         this.ShockRight.transform.position = shockPos;
         this.ZapParticles.gameObject.active = false;
         this.ElecArrowL.transform.animation.Stop();
-        // Both arrows return to the left arrow's start position, since only that one was recorded.
+        // Each arrow returns to its own start position.
         this.ElecArrowL.transform.position = this.ElecArrowStart;
         this.ElecArrowR.transform.animation.Stop();
-        this.ElecArrowR.transform.position = this.ElecArrowStart;
-        Quaternion rotation = this.transform.rotation;
-        rotation.x = this.StartRot_x;
-        this.transform.rotation = rotation;
-        rotation = this.transform.rotation;
-        rotation.y = this.StartRot_y;
-        this.transform.rotation = rotation;
-        rotation = this.transform.rotation;
-        rotation.z = this.StartRot_z;
-        this.transform.rotation = rotation;
+        this.ElecArrowR.transform.position = this.ElecArrowRStart;
+        this.transform.localEulerAngles = new Vector3(this.StartRot_x, this.StartRot_y, this.StartRot_z);
         this.animation.CrossFade("Run", 0.1f);
         this.script.speed = 1f;
     }
@@ -211,7 +204,7 @@ public class Electrician_Pooped : MonoBehaviour
         this.PoopedOn = 1;
         this.ZapParticles.gameObject.active = false;
         this.ElecArrowL.transform.position = this.ElecArrowStart;
-        this.ElecArrowR.transform.position = this.ElecArrowStart;
+        this.ElecArrowR.transform.position = this.ElecArrowRStart;
         UnityEngine.Object.Instantiate(this.ScoreCard, other.transform.position, this.transform.rotation);
         this.TimerScript.TimerTime = (int)(this.TimerScript.TimerTime + this.POM_Points);
         this.Timer.transform.parent.animation.Play("TimerPlus");

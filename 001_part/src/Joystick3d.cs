@@ -99,9 +99,8 @@ public class Joystick3d : MonoBehaviour {
 					LastFinger = 0;
 				}
 			}
-			// GetTouch throws if LastFinger is -1 or not below touchCount, since it indexes
-			// touches, not finger ids.
-			if (Input.GetTouch (LastFinger).phase == TouchPhase.Ended) {
+			// The finger that last steered, lifted: the knob goes back to the centre.
+			if (touch.fingerId == LastFinger && touch.phase == TouchPhase.Ended) {
 				 	transform.localPosition = DeadZone.localPosition;
 				 	following = 0;
 				 	bird.animation.CrossFade("idle2");

@@ -72,13 +72,12 @@ public class POM_GUI : MonoBehaviour
             this.guiTexture.texture = POM10;
         else if (POM_script.POWER > 0)
             this.guiTexture.texture = POM5;
-        else if (POM_script.POWER < 0)
+        else if (POM_script.POWER <= 0)
         {
-            // Only a strictly negative POWER reaches this branch; POWER of exactly 0 matches no
-            // branch and leaves the previous texture and positions as they were.
+            // An empty meter, at or below zero.
             this.guiTexture.texture = POM0;
             // Moves the game-over backdrop and the score display to their spawn markers; this runs
-            // again every frame while POWER stays below zero.
+            // again every frame while POWER stays at or below zero.
             this.GOBack.position = this.GOBack_Spawn.position;
             this.score.position = this.GOScore_Spawn.position;
         }

@@ -120,6 +120,9 @@ public class PauseScript: MonoBehaviour
                     transform.position = menuPos;
                     TimerScript.TimerTime = 0;
                     Timer3d.GameOver = 1;
+                    // The pause silenced the listener, which outlives the reload.
+                    AudioListener.pause = false;
+                    AudioListener.volume = 1;
                     // The banner is a native overlay that outlives scene changes, so it is removed
                     // before loading.
                     AdMobAndroid.destroyBanner();

@@ -146,7 +146,8 @@ public class PeopleSpawner : MonoBehaviour
 		while (Application.isPlaying)
 		{
 			yield return new WaitForSeconds((float)SPrandomTime);
-			if (SpecialPersonLimit < 0)
+			// One special from the spawners at a time; the wall frees the slot again.
+			if (SpecialPersonLimit < 1)
 			{
 				if (SPrandomSpawn == 1)
 				{

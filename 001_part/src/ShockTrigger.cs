@@ -50,13 +50,12 @@ public class ShockTrigger : MonoBehaviour
                 ShockTrigger.ShockAni = 1;
                 this.TimerScript.TimerTime = (int)(this.TimerScript.TimerTime - this.Zap);
                 this.Timer.transform.parent.animation.Play("TimerSub");
-            }
-            // Both coroutines start again on every frame while ShockAni is 1, not once per zap, so
-            // many copies overlap until BirdShocked clears the flag.
-            if (ShockTrigger.ShockAni == 1)
-            {
-                this.StartCoroutine_Auto(this.FogFlicker());
-                this.StartCoroutine_Auto(this.BirdShocked());
+                // Both coroutines start once a zap, with the drain.
+                if (ShockTrigger.ShockAni == 1)
+                {
+                    this.StartCoroutine_Auto(this.FogFlicker());
+                    this.StartCoroutine_Auto(this.BirdShocked());
+                }
             }
         }
     }

@@ -61,15 +61,7 @@ public class SlingShot_Animation : MonoBehaviour
             // SlingAnimation is static, so any one slinger leaving range resets the flag for all
             // of them.
             this.AvoidScript.Avoid_On = 1;
-            Quaternion rotation = this.transform.rotation;
-            rotation.x = this.StartRot_x;
-            this.transform.rotation = rotation;
-            rotation = this.transform.rotation;
-            rotation.y = this.StartRot_y;
-            this.transform.rotation = rotation;
-            rotation = this.transform.rotation;
-            rotation.z = this.StartRot_z;
-            this.transform.rotation = rotation;
+            this.transform.localEulerAngles = new Vector3(this.StartRot_x, this.StartRot_y, this.StartRot_z);
             this.script.speed = this.characterSpeed;
             this.animation.Play("walk");
         }

@@ -29,16 +29,15 @@ public class TestGUI : MonoBehaviour
 	public virtual void Update()
 	{
 		print(PoopRect);
-		// GetTouch(0) is only reached when the mouse position lies inside the rect.
-		if (PoopRect.Contains(Input.mousePosition))
+		// The rect counts y from the top, as GUI does; the mouse counts it from the bottom.
+		if (PoopRect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
 		{
-			if (Input.GetTouch(0).phase == TouchPhase.Began)
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				PoopGUI = PoopGUI_Down;
 			}
 		}
-		// GetTouch(0) is called with no touchCount check.
-		if (Input.GetTouch(0).phase == TouchPhase.Ended)
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
 		{
 			PoopGUI = PoopGUI_Up;
 		}

@@ -23,15 +23,15 @@ public class Timer3d : MonoBehaviour {
 	}
 
 	public void Update () {
-		// Ticks once per fireRate; stops after reaching -1, which the clamp below turns into game
-		// over.
+		// Ticks once per fireRate; reaching -1 is what the clamp below turns into game over, and
+		// the ticks go on from the clamped 0.
 		if (Time.time > nextFire && TimerTime > -1) {
         	nextFire = Time.time + fireRate;
         	TimerTime--;
-        	// Sound plays each tick under 30 seconds until GameOver is set.
+        	// Sound plays each tick under 30 seconds until GameOver is set; the next tick stops it.
         	if (TimerTime < 30 && GameOver == 0) {
         		audio.Play();
-        	} else if(TimerTime == 0){
+        	} else if(TimerTime <= 0){
         				audio.Stop ();
         				}
     	}

@@ -16,11 +16,10 @@ public class ae : MonoBehaviour
     
     public virtual void  Awake ()
     {
-        // transform.rotation is a quaternion, so these are quaternion components cast to int, not
-        // angles.
-        RotStart_x = (int)transform.rotation.x;
-        RotStart_y = (int)transform.rotation.y;
-        RotStart_z = (int)transform.rotation.z;
+        // The start rotation in whole degrees.
+        RotStart_x = (int)transform.eulerAngles.x;
+        RotStart_y = (int)transform.eulerAngles.y;
+        RotStart_z = (int)transform.eulerAngles.z;
     }
 
     public virtual void  OnTriggerStay ( Collider other   ) 

@@ -193,6 +193,7 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal System.Collections.IEnumerator routine;
+		internal string methodName;
 		internal double resumeAt;
 		internal int startFrame;
 	}
@@ -213,9 +214,19 @@ namespace UnityEngine {
 			return co;
 		}
 
-		/// <summary>Stops the coroutines that StartCoroutine(string) started by that name. The scripts start
-		/// theirs with StartCoroutine_Auto, which this leaves running, so there is nothing for it to stop.</summary>
-		public void StopCoroutine(string methodName) {}
+		/// <summary>Runs the method of that name as a coroutine that StopCoroutine(string) can stop.</summary>
+		public Coroutine StartCoroutine(string methodName) {
+			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Coroutine co = StartCoroutine_Auto((System.Collections.IEnumerator)method.Invoke(this, null));
+			co.methodName = methodName;
+			return co;
+		}
+
+		/// <summary>Stops the coroutines that StartCoroutine(string) started by that name; those started with
+		/// StartCoroutine_Auto go on.</summary>
+		public void StopCoroutine(string methodName) {
+			Engine.coroutines.RemoveAll(co => ReferenceEquals(co.owner, this) && co.methodName == methodName);
+		}
 
 		public static void print(object message) { Debug.Log(message); }
 	}
