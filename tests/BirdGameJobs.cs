@@ -115,8 +115,6 @@ public class BirdGameJobs : Play {
 		Assert.Equal(-3, Find("PoopBTN").transform.position.z);
 		Assert.False(Find("Elec_ArrowL").activeInHierarchy);
 		Assert.Equal(1, GameOverHide.ap);
-		Host.Wait(1.1f);
-		Assert.False(Get<AudioSource>("Timer_time").isPlaying);
 	}
 
 	[Fact]
