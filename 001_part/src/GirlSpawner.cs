@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class GirlSpawner : MonoBehaviour
 {
-	static GirlSpawner()
-	{
-	}
-
 	public GirlSpawner()
 	{
 		minTime = 2f;

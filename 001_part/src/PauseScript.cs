@@ -193,6 +193,4 @@ public class PauseScript: MonoBehaviour
         }
 
     }
-    
-    public virtual void Main () {}
 }

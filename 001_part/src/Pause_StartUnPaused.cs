@@ -11,6 +11,4 @@ public class Pause_StartUnPaused : MonoBehaviour
         // Sets 1 rather than a game speed, since this scene runs at normal speed.
         Time.timeScale = 1;
     }
-
-    public virtual void Main () {}
 }

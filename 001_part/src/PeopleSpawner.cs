@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class PeopleSpawner : MonoBehaviour
 {
-	static PeopleSpawner()
-	{
-	}
-
 	public PeopleSpawner()
 	{
 		minTime = 2f;

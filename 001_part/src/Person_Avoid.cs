@@ -149,6 +149,4 @@ public class Person_Avoid : MonoBehaviour
             }
         }
     }	
-	
-    public virtual void Main () {}
 }

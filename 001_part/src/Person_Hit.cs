@@ -138,6 +138,4 @@ public class Person_Hit : MonoBehaviour
             if(anim==1)
             animation.CrossFade (RunName);
     }
-    
-    public virtual void Main () {}
 }

@@ -14,6 +14,4 @@ public class PoopSprayKill : MonoBehaviour
         if(Life>LifeMax)
         Destroy(gameObject);
     }
-	
-    public virtual void Main () {}
 }

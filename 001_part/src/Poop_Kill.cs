@@ -52,6 +52,4 @@ public class Poop_Kill : MonoBehaviour
             Destroy(gameObject);
         }
     }
-    
-    public virtual void Main () {}
 }

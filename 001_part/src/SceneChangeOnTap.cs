@@ -63,6 +63,4 @@ public class SceneChangeOnTap : MonoBehaviour
                 renderer.material.mainTexture = UpTexture;
         }       
     }
-    
-    public virtual void Main () {}
 }

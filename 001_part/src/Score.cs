@@ -12,6 +12,4 @@ public class Score : MonoBehaviour
         // Resets on each scene start, since static values survive scene loads.
         Score.score = 0;    
     }
-    
-    public virtual void Main () {}
 }

@@ -11,8 +11,4 @@ public class ScreenSize : MonoBehaviour
 		// Shows the current screen width in pixels.
 		guiText.text = string.Empty + Screen.width;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

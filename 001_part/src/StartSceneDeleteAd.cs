@@ -8,6 +8,4 @@ public class StartSceneDeleteAd : MonoBehaviour
     public virtual void  Start ()
     {
     }
-    
-    public virtual void Main () {}
 }

@@ -11,6 +11,4 @@ public class Start_objects : MonoBehaviour
     {
         Instantiate (poop, transform.position, transform.rotation);
     }
-	
-    public virtual void Main () {}
 }

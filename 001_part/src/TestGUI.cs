@@ -46,8 +46,4 @@ public class TestGUI : MonoBehaviour
 	{
 		GUI.DrawTexture(PoopRect, PoopGUI, ScaleMode.ScaleToFit, true, 1f);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -146,8 +146,4 @@ public class TimePassed : MonoBehaviour
 			UnityEngine.Object.Instantiate(Special_Person2, SpecialSpawn2.position, SpecialSpawn2.rotation);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -12,8 +12,4 @@ public class TokenCounter : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

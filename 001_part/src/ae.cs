@@ -25,6 +25,4 @@ public class ae : MonoBehaviour
     public virtual void  OnTriggerStay ( Collider other   ) 
     {
     }
-	
-    public virtual void Main () {}
 }

@@ -18,8 +18,4 @@ public class aimer_proxy : MonoBehaviour
 		vector.x = x;
 		transform.position = vector;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -20,8 +20,4 @@ public class aimer_script : MonoBehaviour
 	{
 		transform.position = Vector3.Lerp(transform.position, bird.position, Time.deltaTime * speed);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -26,8 +26,4 @@ public class aj : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

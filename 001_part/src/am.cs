@@ -12,8 +12,4 @@ public class am : MonoBehaviour
 		whole.animation.Play("flip2");
 		print("Played 01");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

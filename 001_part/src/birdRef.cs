@@ -13,8 +13,4 @@ public class birdRef : MonoBehaviour
 	{
 		transform.position = Vector3.Lerp(transform.position, bird.position, Time.deltaTime * 10);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -41,8 +41,4 @@ public class bird_move : MonoBehaviour
 			transform.position = position;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -102,8 +102,4 @@ public class poop : MonoBehaviour
 		}
 		return false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -22,8 +22,4 @@ public class quit : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
