@@ -36,7 +36,6 @@ public class GameOverMenu : MonoBehaviour {
 	/// passes 99 the next Retry release reloads the level.
 	/// </summary>
 	public void Update () {
-		bool isit = true;
 		for (int i = 0; i < Input.touchCount; i++) {
 	      Touch touch = Input.GetTouch (i);
 	      // Each touch is cast into the scene through the assigned camera to find which button was
@@ -82,7 +81,7 @@ public class GameOverMenu : MonoBehaviour {
 			}
     	// While the readout is visible it shows the charge and ticks once per fireRate; at the
     	// default 10 and 1.0 it reaches 101 after about 91 seconds.
-    	if (CountDownNumber.gameObject.active == isit) {
+    	if (CountDownNumber.gameObject.active) {
     		CountDownNumber.GetComponent<TextMesh>().text = "" + CountDown + "%";
     		if (Time.time > nextFire) {
 			    nextFire = Time.time + fireRate;

@@ -46,18 +46,18 @@ public class GirlSpawner : MonoBehaviour
 	public virtual IEnumerator PersonSpawn()
 	{
 		randomTime = (int)UnityEngine.Random.Range(minTime, maxTime);
-		randomSpawn = (int)UnityEngine.Random.Range(minSpawn, maxSpawn);
+		randomSpawn = UnityEngine.Random.Range(minSpawn, maxSpawn);
 		while (Application.isPlaying)
 		{
 			// Waits before every spawn, including the first. Truncating Range(2, 5) gives whole
 			// seconds from 2 to 4, and 5 only at the exact upper bound.
-			yield return new WaitForSeconds((float)randomTime);
+			yield return new WaitForSeconds(randomTime);
 			if (personLimit < 8)
 			{
 				UnityEngine.Object.Instantiate(girlPurp, transform.position, transform.rotation);
 			}
 			randomTime = (int)UnityEngine.Random.Range(minTime, maxTime);
-			randomSpawn = (int)UnityEngine.Random.Range(minSpawn, maxSpawn);
+			randomSpawn = UnityEngine.Random.Range(minSpawn, maxSpawn);
 		}
 	}
 }

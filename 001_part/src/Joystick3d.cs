@@ -107,16 +107,14 @@ public class Joystick3d : MonoBehaviour {
 			}
 			// clamp on the x
 			if (transform.localPosition.x > JoyStart.x + JoyMaxX) {
-				float vx = JoyStart.x + JoyMaxX;
-				Vector3 t = transform.localPosition;
-				t.x = vx;
-				transform.localPosition = t;
+				Vector3 knobPos = transform.localPosition;
+				knobPos.x = JoyStart.x + JoyMaxX;
+				transform.localPosition = knobPos;
 			}
 			if (transform.localPosition.x < JoyStart.x - JoyLowX) {
-				float vx2 = JoyStart.x - JoyLowX;
-				Vector3 t2 = transform.localPosition;
-				t2.x = vx2;
-				transform.localPosition = t2;
+				Vector3 knobPos = transform.localPosition;
+				knobPos.x = JoyStart.x - JoyLowX;
+				transform.localPosition = knobPos;
 			}
     	}
 	}

@@ -97,10 +97,9 @@ public class POMControl : MonoBehaviour {
 			}
 	    	// Only a negative height counts as empty; exactly 0 does not end the round.
 	    	if (Liquid.transform.localScale.y < 0) {
-	    		float vy = 0;
-				Vector3 Temp = Liquid.transform.localScale;
-				Temp.y = vy;
-				Liquid.transform.localScale = Temp;
+				Vector3 Emptied = Liquid.transform.localScale;
+				Emptied.y = 0;
+				Liquid.transform.localScale = Emptied;
 				// Game over only while the guide's local z is below zero; the GameOver animation
 				// is expected to move it, so the block runs once.
 				if (GameOverGuide.transform.localPosition.z < 0) {
@@ -108,25 +107,20 @@ public class POMControl : MonoBehaviour {
 					GameOverHide.ap = 1;
 					// Pushes the play controls to world z -3, assumed to take them out of view or
 					// touch.
-					float JoyX = -3;
 					Vector3 JoyPos = JoyStick.transform.position;
-					JoyPos.z = JoyX;
+					JoyPos.z = -3;
 					JoyStick.transform.position = JoyPos;
-					float PoopX = -3;
 					Vector3 PoopPos = PoopBTN.transform.position;
-					PoopPos.z = PoopX;
+					PoopPos.z = -3;
 					PoopBTN.transform.position = PoopPos;
-					float POMX = -3;
 					Vector3 POMPos = POMCover.transform.position;
-					POMPos.z = POMX;
+					POMPos.z = -3;
 					POMCover.transform.position = POMPos;
-					float PauseX = -3;
 					Vector3 PausePos = PauseBTN.transform.position;
-					PausePos.z = PauseX;
+					PausePos.z = -3;
 					PauseBTN.transform.position = PausePos;
-					float ScoreX = -3;
 					Vector3 ScorePos = ScoreBack.transform.position;
-					ScorePos.z = ScoreX;
+					ScorePos.z = -3;
 					ScoreBack.transform.position = ScorePos;
 					// Find runs twice; the arrow is disabled only if it exists and is active.
 					if (GameObject.Find("Elec_Arrow")){
@@ -137,10 +131,9 @@ public class POMControl : MonoBehaviour {
 			}
 			// Caps refills so the gauge never exceeds MaxLiquid.
 			if (Liquid.transform.localScale.y > MaxLiquid) {
-				float vy2 = MaxLiquid;
-				Vector3 Temp2 = Liquid.transform.localScale;
-				Temp2.y = vy2;
-				Liquid.transform.localScale = Temp2;
+				Vector3 Capped = Liquid.transform.localScale;
+				Capped.y = MaxLiquid;
+				Liquid.transform.localScale = Capped;
 			}
 	}
 }

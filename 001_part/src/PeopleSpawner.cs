@@ -91,12 +91,12 @@ public class PeopleSpawner : MonoBehaviour
 	public virtual IEnumerator PersonSpawn()
 	{
 		randomTime = (int)UnityEngine.Random.Range(minTime, maxTime);
-		randomSpawn = (int)UnityEngine.Random.Range(minSpawn, maxSpawn);
+		randomSpawn = UnityEngine.Random.Range(minSpawn, maxSpawn);
 		while (Application.isPlaying)
 		{
 			// Waits before each spawn attempt, including the first. The interval is a truncated
 			// whole number of seconds.
-			yield return new WaitForSeconds((float)randomTime);
+			yield return new WaitForSeconds(randomTime);
 			// Caps normal spawns at 12 across all PeopleSpawners, counting each instantiation.
 			if (personLimit < 12)
 			{
@@ -131,17 +131,17 @@ public class PeopleSpawner : MonoBehaviour
 			// Redrawn after the spawn attempt, so the next wait and prefab choice are set before
 			// the wait begins.
 			randomTime = (int)UnityEngine.Random.Range(minTime, maxTime);
-			randomSpawn = (int)UnityEngine.Random.Range(minSpawn, maxSpawn);
+			randomSpawn = UnityEngine.Random.Range(minSpawn, maxSpawn);
 		}
 	}
 
 	public virtual IEnumerator SpecialPersonSpawn()
 	{
 		SPrandomTime = (int)UnityEngine.Random.Range(SPminTime, SPmaxTime);
-		SPrandomSpawn = (int)UnityEngine.Random.Range(SPminSpawn, SPmaxSpawn);
+		SPrandomSpawn = UnityEngine.Random.Range(SPminSpawn, SPmaxSpawn);
 		while (Application.isPlaying)
 		{
-			yield return new WaitForSeconds((float)SPrandomTime);
+			yield return new WaitForSeconds(SPrandomTime);
 			// One special from the spawners at a time; the wall frees the slot again.
 			if (SpecialPersonLimit < 1)
 			{
@@ -162,7 +162,7 @@ public class PeopleSpawner : MonoBehaviour
 				}
 			}
 			SPrandomTime = (int)UnityEngine.Random.Range(SPminTime, SPmaxTime);
-			SPrandomSpawn = (int)UnityEngine.Random.Range(SPminSpawn, SPmaxSpawn);
+			SPrandomSpawn = UnityEngine.Random.Range(SPminSpawn, SPmaxSpawn);
 		}
 	}
 }

@@ -14,7 +14,6 @@ public class SceneChangeOnTap : MonoBehaviour
 	
     public virtual void  Update ()
     {
-	bool KeepGoing = true;
         int iMax = Input.touchCount;
         for (int i = 0; i < iMax; i++)
         {
@@ -36,8 +35,8 @@ public class SceneChangeOnTap : MonoBehaviour
                     AudioListener.pause = false;
                     AudioListener.volume = 1;
                     
-                    // KeepGoing is always true, so this runs only when NewGameBTN is set.
-                    if(NewGameBTN == KeepGoing)
+                    // Only the new-game button loads or creates the save.
+                    if(NewGameBTN)
                     {
                         if (SaveGameMaster.SaveGameExists("BirdPoopSave", 0))     
                         {                         

@@ -6,8 +6,6 @@ public class ScreenSize : MonoBehaviour
 {
 	public virtual void Update()
 	{
-		GUIText guiText;
-		guiText = this.guiText;
 		// Shows the current screen width in pixels.
 		guiText.text = string.Empty + Screen.width;
 	}

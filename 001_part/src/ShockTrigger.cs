@@ -51,11 +51,8 @@ public class ShockTrigger : MonoBehaviour
                 this.TimerScript.TimerTime = (int)(this.TimerScript.TimerTime - this.Zap);
                 this.Timer.transform.parent.animation.Play("TimerSub");
                 // Both coroutines start once a zap, with the drain.
-                if (ShockTrigger.ShockAni == 1)
-                {
-                    this.StartCoroutine_Auto(this.FogFlicker());
-                    this.StartCoroutine_Auto(this.BirdShocked());
-                }
+                this.StartCoroutine_Auto(this.FogFlicker());
+                this.StartCoroutine_Auto(this.BirdShocked());
             }
         }
     }

@@ -28,19 +28,13 @@ public class SmoothFollow2D : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float x;
-		float y;
-		Vector3 vector33;
-		Vector3 vector34;
 		// Each axis is damped separately, and z keeps its current value.
-		x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
-		vector33 = thisTransform.position;
-		vector33.x = x;
-		thisTransform.position = vector33;
+		Vector3 position = thisTransform.position;
+		position.x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
+		thisTransform.position = position;
 
-		y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
-		vector34 = thisTransform.position;
-		vector34.y = y;
-		thisTransform.position = vector34;
+		position = thisTransform.position;
+		position.y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
+		thisTransform.position = position;
 	}
 }

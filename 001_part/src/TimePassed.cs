@@ -31,7 +31,7 @@ public class TimePassed : MonoBehaviour
 	public virtual void Start()
 	{
 		Timer = UnityEngine.GameObject.Find("Timer_time");
-		TimerScript = (Timer3d)(Timer.GetComponent("Timer3d"));
+		TimerScript = (Timer3d)Timer.GetComponent("Timer3d");
 		StartCoroutine_Auto(FirstSpecial());
 	}
 

@@ -37,15 +37,13 @@ public class Timer3d : MonoBehaviour {
     	}
     	// Three-digit times shift the text right by 0.013 to stay fitted.
     	if (TimerTime > 99) {
-			float vx2 = .013f;
-			Vector3 Temp2 = transform.localPosition;
-			Temp2.x = vx2;
-			transform.localPosition = Temp2;
+			Vector3 TextPos = transform.localPosition;
+			TextPos.x = .013f;
+			transform.localPosition = TextPos;
 		} else {
-    		float vx = 0;
-			Vector3 Temp = transform.localPosition;
-			Temp.x = vx;
-			transform.localPosition = Temp;
+			Vector3 TextPos = transform.localPosition;
+			TextPos.x = 0;
+			transform.localPosition = TextPos;
 		}
 		if (TimerTime > MaxTime) {
 			TimerTime = MaxTime;
@@ -67,29 +65,23 @@ public class Timer3d : MonoBehaviour {
 				// save.
 				SaveGameMaster.instance.Save("BirdPoopSave", 0, "BirdPoopHighScore");
 				GameOverHide.ap = 1;
-				float JoyX = -3;
 					Vector3 JoyPos = JoyStick.transform.position;
-					JoyPos.z = JoyX;
+					JoyPos.z = -3;
 					JoyStick.transform.position = JoyPos;
-					float PoopX = -3;
 					Vector3 PoopPos = PoopBTN.transform.position;
-					PoopPos.z = PoopX;
+					PoopPos.z = -3;
 					PoopBTN.transform.position = PoopPos;
-					float PauseX = -3;
 					Vector3 PausePos = PauseBTN.transform.position;
-					PausePos.z = PauseX;
+					PausePos.z = -3;
 					PauseBTN.transform.position = PausePos;
-					float ScoreX = -3;
 					Vector3 ScorePos = ScoreBack.transform.position;
-					ScorePos.z = ScoreX;
+					ScorePos.z = -3;
 					ScoreBack.transform.position = ScorePos;
-					float NukeX = -3;
 					Vector3 NukePos = NukePoopBTN.transform.position;
-					NukePos.z = NukeX;
+					NukePos.z = -3;
 					NukePoopBTN.transform.position = NukePos;
-					float RapidX = -3;
 					Vector3 RapidPos = RapidPoopBTN.transform.position;
-					RapidPos.z = RapidX;
+					RapidPos.z = -3;
 					RapidPoopBTN.transform.position = RapidPos;
 				if (GameObject.Find("Elec_Arrow")){
 						ElecArrow = GameObject.Find("Elec_Arrow");

@@ -11,11 +11,8 @@ public class aimer_proxy : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float x;
-		Vector3 vector;
-		x = bird.position.x;
-		vector = transform.position;
-		vector.x = x;
-		transform.position = vector;
+		Vector3 position = transform.position;
+		position.x = bird.position.x;
+		transform.position = position;
 	}
 }

@@ -66,27 +66,22 @@ public class poop : MonoBehaviour
 
 	public virtual bool Update()
 	{
-		int num;
-		int num2;
-		Touch touch;
-		Ray ray;
-		RaycastHit raycastHit;
-		num = Input.touchCount;
+		int iMax = Input.touchCount;
 		// Every touch is tested, so the button can be pressed while another finger steers.
-		for (num2 = 0; num2 < num; num2 = checked(num2 + 1))
+		for (int i = 0; i < iMax; i++)
 		{
-			touch = Input.GetTouch(num2);
-			ray = Camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y));
-			raycastHit = default(RaycastHit);
+			Touch touch = Input.GetTouch(i);
+			Ray ray = Camera.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y));
+			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit))
 			{
 				// A hit counts as this button when the hit object's position matches this object's
 				// position.
-				if (Input.GetTouch(num2).phase == TouchPhase.Began && raycastHit.transform.position == transform.position)
+				if (Input.GetTouch(i).phase == TouchPhase.Began && raycastHit.transform.position == transform.position)
 				{
 					// At most one projectile clone may exist; while one does, the press is
 					// ignored.
-					if ((bool)UnityEngine.GameObject.Find("poop(Clone)"))
+					if (UnityEngine.GameObject.Find("poop(Clone)"))
 					{
 						return false;
 					}
@@ -95,7 +90,7 @@ public class poop : MonoBehaviour
 				}
 			}
 			// Any ending touch restores the up texture, even one that never hit this button.
-			if (Input.GetTouch(num2).phase == TouchPhase.Ended)
+			if (Input.GetTouch(i).phase == TouchPhase.Ended)
 			{
 				renderer.material.mainTexture = UpTexture;
 			}
