@@ -37,27 +37,27 @@ public class RollABall : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		Vector3 delta;
-		float x;
+		float spin;
 		delta = transform.position - previousPosition;
 		// Turns by distance / circumference × 360 degrees about an axis across the travel
 		// direction. With circ 3.14, moving 1.57 units turns 180°.
 		transform.Rotate((new Vector3(delta.z, 0, -delta.x) / circ * 360), Space.World);
-		x = 0.98f;
+		spin = 0.98f;
 		if (Input.GetKey(KeyCode.LeftArrow))
 		{
-			transform.Rotate(new Vector3(0f, 0f, x));
+			transform.Rotate(new Vector3(0f, 0f, spin));
 		}
 		if (Input.GetKey(KeyCode.RightArrow))
 		{
-			transform.Rotate(new Vector3(0f, 0f, -x));
+			transform.Rotate(new Vector3(0f, 0f, -spin));
 		}
 		if (Input.GetKey(KeyCode.UpArrow))
 		{
-			transform.Rotate(new Vector3(0f, 0f, x));
+			transform.Rotate(new Vector3(0f, 0f, spin));
 		}
 		if (Input.GetKey(KeyCode.DownArrow))
 		{
-			transform.Rotate(new Vector3(0f, 0f, -x));
+			transform.Rotate(new Vector3(0f, 0f, -spin));
 		}
 		previousPosition = transform.position;
 	}

@@ -21,7 +21,7 @@ public class MenuController : MonoBehaviour {
     protected float selectBtnHeight = 30f;
 
     void Start() {
-        bool nosaves = false;
+        bool hasSaves = false;
         // Without a SaveGameMaster in the scene, menus skip profiles and saves, and New Game loads
         // straight away.
         saveMasterExists = null != FindObjectOfType(typeof(SaveGameMaster));
@@ -34,13 +34,13 @@ public class MenuController : MonoBehaviour {
                     // The Resume button shows only if at least one profile has a save within the
                     // first MAX_SAVE_SLOT slots. The scan stops at the first one found.
                     if(SaveGameMaster.GetSaveGameCount(p,MAX_SAVE_SLOT) != 0) {
-                        nosaves = true;
+                        hasSaves = true;
                         break;
                     }
                 }
             }
         }
-        showResumeButton = nosaves;
+        showResumeButton = hasSaves;
         screenCenter.x = Camera.main.GetScreenWidth() / 2f;
         screenCenter.y = Camera.main.GetScreenHeight() / 2f;
     }
