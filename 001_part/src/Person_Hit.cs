@@ -82,11 +82,9 @@ public class Person_Hit : MonoBehaviour
                 TimerBack.transform.animation.Play("TimerPlus");
             }
         }
-        // Without braces only the first if is guarded; the indentation of the second means
-        // nothing.
         if(anim==0)
             animation.Play (WalkName);
-            if(anim==1)
+        if(anim==1)
             animation.CrossFade (RunName);
     }
     
@@ -135,7 +133,7 @@ public class Person_Hit : MonoBehaviour
         }
         if(anim==0)
             animation.Play (WalkName);
-            if(anim==1)
+        if(anim==1)
             animation.CrossFade (RunName);
     }
 }
