@@ -23,7 +23,7 @@ public class RollABall : MonoBehaviour
 	public virtual void Start()
 	{
 		// Circumference is 2πr, taking the collider's x half-extent as the radius.
-		circ = 6.28318548f * collider.bounds.extents.x;
+		circ = 2 * Mathf.PI * collider.bounds.extents.x;
 		previousPosition = transform.position;
 	}
 

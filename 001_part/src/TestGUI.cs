@@ -19,10 +19,10 @@ public class TestGUI : MonoBehaviour
 		float width;
 		float height;
 		// The size scales with the screen, e.g. a 1000×750 screen gives about 180×240.
-		width = Screen.width / 6.660000f * 1.200000f;
-		height = Screen.height / 3.750000f * 1.200000f;
+		width = Screen.width / 6.66f * 1.2f;
+		height = Screen.height / 3.75f * 1.2f;
 		// The origin sits at 5/6 of the width and 2/3 of the height.
-		PoopRect = new Rect(Screen.width / 1.200000f, Screen.height / 1.500000f, width, height);
+		PoopRect = new Rect(Screen.width / 1.2f, Screen.height / 1.5f, width, height);
 	}
 
 	public virtual void Update()

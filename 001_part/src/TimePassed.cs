@@ -66,7 +66,7 @@ public class TimePassed : MonoBehaviour
 				SpecialSpawnCount = 1;
 			}
 			// Fire rate drops 0.9, 0.6, 0.3, 0.1 seconds across the stages.
-			TimerScript.fireRate = 0.900000f;
+			TimerScript.fireRate = 0.9f;
 		}
 		if (UnityEngine.Time.timeSinceLevelLoad > 60)
 		{
@@ -86,7 +86,7 @@ public class TimePassed : MonoBehaviour
 				}
 				SpecialSpawnCount = 2;
 			}
-			TimerScript.fireRate = 0.600000f;
+			TimerScript.fireRate = 0.6f;
 		}
 		if (UnityEngine.Time.timeSinceLevelLoad > 90)
 		{
@@ -106,7 +106,7 @@ public class TimePassed : MonoBehaviour
 				}
 				SpecialSpawnCount = 3;
 			}
-			TimerScript.fireRate = 0.300000f;
+			TimerScript.fireRate = 0.3f;
 		}
 		if (UnityEngine.Time.timeSinceLevelLoad > 120)
 		{
@@ -126,7 +126,7 @@ public class TimePassed : MonoBehaviour
 				}
 				SpecialSpawnCount = 4;
 			}
-			TimerScript.fireRate = 0.100000f;
+			TimerScript.fireRate = 0.1f;
 		}
 	}
 

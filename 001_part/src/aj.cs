@@ -8,7 +8,7 @@ public class aj : MonoBehaviour
 
 	public aj()
 	{
-		speed = 0.100000f;
+		speed = 0.1f;
 	}
 
 	public virtual void FixedUpdate()
