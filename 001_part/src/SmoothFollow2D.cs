@@ -30,11 +30,11 @@ public class SmoothFollow2D : MonoBehaviour
 	{
 		// Each axis is damped separately, and z keeps its current value.
 		Vector3 position = thisTransform.position;
-		position.x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
+		position.x = Mathf.SmoothDamp(position.x, target.position.x, ref velocity.x, smoothTime);
 		thisTransform.position = position;
 
 		position = thisTransform.position;
-		position.y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
+		position.y = Mathf.SmoothDamp(position.y, target.position.y, ref velocity.y, smoothTime);
 		thisTransform.position = position;
 	}
 }
